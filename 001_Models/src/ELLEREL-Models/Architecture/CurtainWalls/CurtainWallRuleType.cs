@@ -1,0 +1,11 @@
+namespace Models.Architecture.CurtainWalls
+{
+    public enum CurtainWallRuleType
+    {
+        Unknown,
+        GroundLevel,
+        RegularLevel,
+        TechnicalLevel,
+        Parapet
+    }
+}

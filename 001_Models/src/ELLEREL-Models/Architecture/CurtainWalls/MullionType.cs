@@ -1,0 +1,9 @@
+namespace Models.Architecture.CurtainWalls
+{
+    public enum MullionType
+    {
+        Unknown,
+        Vertical,
+        Horizontal
+    }
+}

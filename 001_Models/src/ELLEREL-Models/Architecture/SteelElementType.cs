@@ -1,0 +1,11 @@
+namespace Models.Architecture
+{
+    public enum SteelElementType
+    {
+        Unknown,
+        Brace,
+        Beam,
+        Column,
+        Joint
+    }
+}

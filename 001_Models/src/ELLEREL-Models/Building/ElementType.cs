@@ -1,0 +1,9 @@
+namespace Models.Building
+{
+    public enum ElementType
+    {
+        Unknown,
+        Glulam,
+        LVLGLS,
+    }
+}

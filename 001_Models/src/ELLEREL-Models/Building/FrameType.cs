@@ -1,0 +1,11 @@
+namespace Models.Building
+{
+    public enum FrameType
+    {
+        Concrete,
+        Steel,
+        Modular,
+        Wood,
+        Unknown
+    }
+}

@@ -1,0 +1,8 @@
+namespace Models.Building
+{
+    public enum WallType
+    {
+        Unknown,
+        CLT
+    }
+}

@@ -1,0 +1,15 @@
+namespace Models.Construction
+{
+    public enum Binding
+    {
+		Top,
+		Middle,
+		Bottom,
+		Left,
+		Right,
+		TopLeft,
+		TopRight,
+		BottomLeft,
+		BottomRight
+	}
+}

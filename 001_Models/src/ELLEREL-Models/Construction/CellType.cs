@@ -1,0 +1,9 @@
+namespace Models.Construction
+{
+    public enum CellType
+    {
+        Unknown,
+        Corridor,
+        FreeSpace
+    }
+}

@@ -1,0 +1,8 @@
+namespace Models.Construction
+{
+    public enum SlabType
+    {
+        Floor,
+        Balconey
+    }
+}

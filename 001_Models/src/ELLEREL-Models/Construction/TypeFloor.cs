@@ -1,0 +1,12 @@
+namespace Models.Construction
+{
+    public enum TypeFloor
+    {
+        Unknown,
+        Basement,
+        BaseFloor,
+        TechnicalFloor,
+        Roof,
+        GroundFloor
+    }
+}

@@ -1,0 +1,9 @@
+namespace Models.Externals.Revit
+{
+    public enum BuildingType
+    {
+        CaltaRaParking,
+        NorratecResidential,
+        Massing
+    }
+}

@@ -1,0 +1,11 @@
+namespace Models.Externals.Revit
+{
+    public enum ElementType
+    {
+        Unknown,
+        Beam,
+        Column,
+        Ramp,
+        GradeBeam
+    }
+}

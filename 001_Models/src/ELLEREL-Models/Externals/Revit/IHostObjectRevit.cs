@@ -1,0 +1,7 @@
+namespace Models.Externals.Revit
+{
+    public interface IHostObjectRevit
+    {
+        long? HostObject { get; set; }
+    }
+}

@@ -1,0 +1,8 @@
+namespace Models.Externals.Revit
+{
+    public interface IItemId
+    {
+        int Id { get; set; }
+        DefinitionLocation Location { get; set; }
+    }
+}

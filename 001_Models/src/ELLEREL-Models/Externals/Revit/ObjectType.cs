@@ -1,0 +1,16 @@
+namespace Models.Externals.Revit
+{
+    public enum ObjectType
+    {
+        Unknown,
+        NorratecJoint,
+        ColumnFooting,
+        PVColumnEdge,
+        PVColumnMid,
+        CarCountingSystem,
+        Parcs,
+        EvChargingStation,
+        Railing,
+        Stall,
+    }
+}

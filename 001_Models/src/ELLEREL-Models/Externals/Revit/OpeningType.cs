@@ -1,0 +1,11 @@
+namespace Models.Externals.Revit
+{
+    public enum OpeningType
+    {
+        Unknown,
+        Window,
+        Entry,
+        Door,
+        Opening
+    }
+}

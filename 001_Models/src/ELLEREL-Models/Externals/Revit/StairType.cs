@@ -1,0 +1,7 @@
+namespace Models.Externals.Revit
+{
+    public enum StairType
+    {
+        MetalStair
+    }
+}

@@ -1,0 +1,9 @@
+namespace Models.Externals.Revit
+{
+    public enum WallBinding
+    {
+        Middle, 
+        Left,
+        Right
+    }
+}

@@ -1,0 +1,12 @@
+namespace Models.Feasibility
+{
+	public enum ApartmentCategory
+    {
+        Unknown,
+        MarketSale,
+        MarketRent,
+        DiscountMarketRent,
+        SocialAffordableRent,
+        SharedOwnership
+    }
+}

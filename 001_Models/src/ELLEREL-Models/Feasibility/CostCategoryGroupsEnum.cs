@@ -1,0 +1,10 @@
+namespace Models.Feasibility
+{
+    public enum CostCategoryGroupsEnum
+    {
+        Unknown,
+        ShellAndCore,
+        CommunalFitOut,
+        NonResidentialLandLordCost
+    }
+}

@@ -1,0 +1,40 @@
+namespace Models.Feasibility
+{
+    public enum FeasibilityMetricType
+    {
+        Unknown,
+        GIA,
+        GIAwithoutNIAofResiAndAmenity,
+        MaxFloorArea,
+        StairFlights,
+        GlazingFacadeArea,
+        SolidFacadeArea,
+        TotalFacadeArea,
+        CladdingType1 = 101,
+        CladdingType2 = 102,
+        CladdingType3 = 103,
+        CladdingType4 = 104,
+        CladdingType5 = 105,
+        CladdingType6 = 106,
+        CladdingType7 = 107,
+        CladdingType8 = 108,
+        CladdingType9 = 109,
+        CladdingType10 = 110,
+        ExternalSingle = 150,
+        ExternalDouble = 151,
+        InternalSingle = 152,
+        InternalDouble = 153,
+        MarketSaleBalconies = 200,
+        MarketRentBalconies = 201,
+        DiscountMarketRentBalconies = 202,
+        SocialAffordableRentBalconies = 203,
+        SharedOwnershipBalconies = 204,
+        LiftsNumber = 210,
+        LiftStopsNumber = 211,
+        RiserMetalFloorsNumber = 220,
+        AccessHatchesNumber = 221,
+        TotalLengthOfPartyWallsOfUnits = 230,
+        TotalLengthOfPartyWallsOfAmenities = 231,
+        TotalLengthOfPartyWallsSkirtingArea = 232
+    }
+}

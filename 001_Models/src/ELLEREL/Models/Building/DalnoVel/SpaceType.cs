@@ -1,0 +1,10 @@
+namespace Models.Building.DalnoVel
+{
+	public enum SpaceType
+    {
+		Unknown,
+		FreeSpace,
+		Corridor,
+		Core
+    }
+}

@@ -1,0 +1,13 @@
+namespace Models.Building.Modular
+{
+    public enum FloorLayoutType
+    {
+        Unknown,
+        ModularLayout,
+        RoofLayout,
+        GroundLayout,
+        BasementLayout,
+        dummyModularWall,
+        dummyModularSlab,
+    }
+}

@@ -1,0 +1,37 @@
+namespace Models.Building.Modular
+{
+    public enum FloorSpaceType
+    {
+        Unknown,
+        FreeSpace,
+        Core,
+        OneBedApartment,
+        TwoBedApartment,
+        ThreeBedApartment,
+        StudioBedApartment,
+        PlantBOH,
+        CommRetail,
+        FreeMass,
+        Residential,
+        SocialAmenity,
+        Retail,
+        Commercial,
+        Storage,
+        Utility,
+        Circulation,
+        Parking,
+        Room1CU,
+        Room1P,
+        Room2P,
+        CommonRoom,
+        DiagnosticUnit,
+        SurgeryUnit,
+        Laboratory,
+        PetUnit,
+        Ward,
+        Diagnosys,
+        Surgery,
+        Labs,
+        Pet
+    }
+}

@@ -1,0 +1,8 @@
+namespace Models.Building.Modular
+{
+    public interface ICounter
+    {
+        void SetCounter(ModularBuildingToRevit modulaBuildingToRevit);
+        int GetNextFreeId();
+    }
+}

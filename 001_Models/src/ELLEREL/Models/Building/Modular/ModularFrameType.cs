@@ -1,0 +1,11 @@
+namespace Models.Building.Modular
+{
+    public enum ModularFrameType
+    {
+        Unknown,
+        Frame,
+        Concrete,
+        Corridor,
+        FreeMass
+    }
+}

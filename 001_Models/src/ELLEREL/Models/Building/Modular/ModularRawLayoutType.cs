@@ -1,0 +1,14 @@
+namespace Models.Building.Modular
+{
+    public enum ModularRawLayoutType
+    {
+        Unknown,
+        Square,
+        DoubleL,
+        SingleL,
+        DoubleAccess,
+        SingleAccess,
+        Custom,
+        FreeMass
+    }
+}

@@ -1,0 +1,11 @@
+namespace Models.Building.Modular
+{
+    public enum ModularType
+    {
+        Unknown,
+        Cuboid,
+        Core,
+        FreeSpace,
+        FreeMass
+    }
+}

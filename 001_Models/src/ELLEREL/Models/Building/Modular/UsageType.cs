@@ -1,0 +1,10 @@
+namespace Models.Building.Modular
+{
+    public enum UsageType
+    {
+        Unknown,
+        Waiting,
+        Moving,
+        Living
+    }
+}

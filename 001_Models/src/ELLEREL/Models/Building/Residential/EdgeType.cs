@@ -1,0 +1,8 @@
+namespace Models.Building.Residential
+{
+    public enum EdgeType
+    {
+        Street,
+        Regular
+    }
+}

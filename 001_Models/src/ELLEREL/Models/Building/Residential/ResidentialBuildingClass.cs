@@ -1,0 +1,11 @@
+namespace Models.Building.Residential
+{
+    public enum ResidentialBuildingClass
+    {
+        Default, 
+        EnSuites,
+        Social,
+        Standard,
+        Premium
+    }
+}

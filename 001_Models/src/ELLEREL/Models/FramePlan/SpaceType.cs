@@ -1,0 +1,10 @@
+namespace Models.FramePlan
+{
+	public enum SpaceType
+    {
+		Unknown,
+		WorkArea,
+		Corridor,
+		Core
+    }
+}

@@ -1,0 +1,10 @@
+namespace Models.HeatingService
+{
+    public enum BuildingType
+    {
+        Unknown,
+        Office,
+        Hotel,
+        Residential
+    }
+}

@@ -1,0 +1,11 @@
+namespace Models.HeatingService
+{
+    public enum RoomType
+    {
+        Unknown,
+        Kitchen,
+        Bedroom,
+        Bathroom,
+        Hall
+    }
+}

@@ -1,0 +1,8 @@
+namespace Models.Loads
+{
+    public enum Country
+    {
+        UK,
+        Default
+    }
+}

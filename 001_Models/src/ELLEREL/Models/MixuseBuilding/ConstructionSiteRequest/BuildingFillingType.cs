@@ -1,0 +1,9 @@
+namespace Models.MixuseBuilding.ConstructionSiteRequest
+{
+    public enum BuildingFillingType
+    {
+        Unknown,
+        Equally,
+        MaxArea
+    }
+}

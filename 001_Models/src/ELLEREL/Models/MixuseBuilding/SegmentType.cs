@@ -1,0 +1,14 @@
+namespace Models.MixuseBuilding
+{
+    public enum SegmentType
+    {
+        Unknown,
+        Wall,
+        Window,
+        Door,
+        Separation,
+        Balcony,
+        Entrance,
+        Structure
+    }
+}

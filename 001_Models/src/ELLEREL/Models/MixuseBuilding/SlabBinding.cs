@@ -1,0 +1,9 @@
+namespace Models.MixuseBuilding
+{
+    public enum SlabBinding
+    {
+        Middle,
+        Top,
+        Bot
+    }
+}

@@ -1,0 +1,9 @@
+namespace Models.MixusedBulding
+{
+    public enum StructuralReportType
+    {
+        Unknown,
+        Residential,
+        DalnoVel
+    }
+}

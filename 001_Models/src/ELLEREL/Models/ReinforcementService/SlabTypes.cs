@@ -1,0 +1,9 @@
+namespace Models.ReinforcementService
+{
+    public enum SlabTypes
+    {
+        Floor,
+        Foundation,
+        PileCap
+    }
+}

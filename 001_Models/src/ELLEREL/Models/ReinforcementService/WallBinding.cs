@@ -1,0 +1,9 @@
+namespace Models.ReinforcementService
+{
+    public enum WallBinding
+    {
+        Middle,
+        Left,
+        Right
+    }
+}

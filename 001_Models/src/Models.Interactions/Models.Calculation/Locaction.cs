@@ -1,0 +1,10 @@
+namespace Models.Calculation
+{
+    public sealed class Location
+    {
+        public double X1 { get; set; }
+        public double Y1 { get; set; }
+        public double X2 { get; set; }
+        public double Y2 { get; set; }
+    }
+}

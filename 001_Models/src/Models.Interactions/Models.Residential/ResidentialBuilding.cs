@@ -1,0 +1,8 @@
+using Models.Building.Abstraction;
+
+namespace Models.Building.Residential
+{
+    public sealed class ResidentialBuilding : Building<ResidentialSections>
+    {
+    }
+}

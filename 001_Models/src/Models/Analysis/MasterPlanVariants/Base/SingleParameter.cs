@@ -1,0 +1,7 @@
+namespace Models.MasterPlan
+{
+    public sealed class SingleParameter
+    {
+        public double Value { get; set; }
+    }
+}

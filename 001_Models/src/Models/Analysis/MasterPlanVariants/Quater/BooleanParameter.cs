@@ -1,0 +1,7 @@
+namespace Models.MasterPlan
+{
+    public sealed class BooleanParameter
+    {
+        public bool Value { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Models.MasterPlan
+{
+    public sealed class BuildingFittingParameters
+    {
+        public SingleParameter OffsetBetweenBlocks { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Models.MasterPlan
+{
+    public sealed class MassingParameters
+    {
+        public SingleParameter MaxBuildingHeight { get; set; }
+    }
+}

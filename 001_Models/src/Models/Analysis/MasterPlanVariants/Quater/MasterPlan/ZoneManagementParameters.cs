@@ -1,0 +1,7 @@
+namespace Models.MasterPlan
+{
+    public sealed class ZoneManagementParameters
+    {
+        public BooleanParameter ExcludeZone { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+using Models.Aggregate;
+using Models.Loads;
+
+namespace Models.MasterPlan
+{
+    public sealed class MasterPlanQuarterRotateRequest : MasterPlanQuarterRequest
+    {
+    }
+}

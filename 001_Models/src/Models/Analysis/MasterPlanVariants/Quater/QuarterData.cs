@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace Models.MasterPlan
+{
+    public sealed class QuarterData
+    {
+        public List<FieldData> Fields { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Models.MasterPlan
+{
+    public sealed class GetTemplatesRequest
+    {
+        public string Authorization { get; set; }
+    }
+}

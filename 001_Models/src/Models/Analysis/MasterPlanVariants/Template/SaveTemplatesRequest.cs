@@ -1,0 +1,7 @@
+namespace Models.MasterPlan
+{
+    public sealed class SaveTemplatesRequest
+    {
+        public Template Template { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace Models.Loads
+{
+    public sealed class BuildingLoadsModel
+    {
+        public List<LoadsModel> SectionsLoads { get; set; }
+    }
+}

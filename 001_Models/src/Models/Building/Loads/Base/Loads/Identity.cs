@@ -1,0 +1,7 @@
+namespace Models.Loads
+{
+    public class Identity
+    {
+        public int Id { get; set; }
+    }
+}

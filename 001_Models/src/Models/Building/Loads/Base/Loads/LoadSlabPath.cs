@@ -1,0 +1,13 @@
+using System.Collections.Generic;
+
+namespace Models.Loads
+{
+    public sealed class LoadSlabPath
+    {
+        public List<Point> Points { get; set; }
+
+        public LocalVector Vector { get; set; }
+
+        public double valueLoad { get; set; }
+    }
+}

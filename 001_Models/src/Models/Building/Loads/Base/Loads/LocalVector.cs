@@ -1,0 +1,6 @@
+namespace Models.Loads
+{
+    public sealed class LocalVector : Point
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Models.Building.Modular
+{
+    public sealed class ModularQuarter : Quarter<ModularBuilding>
+    {
+    }
+}

@@ -1,0 +1,4 @@
+namespace Models.Construction
+{
+    public sealed class Column : Rod { }
+}

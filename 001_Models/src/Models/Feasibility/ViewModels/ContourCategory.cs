@@ -1,0 +1,13 @@
+namespace Models.Feasibility.ViewModels
+{
+    public enum ContourCategory
+    {
+        Basement,
+        Hall,
+        Apartment,
+        Amenity,
+        Commercial,
+        Kernel,
+        GroundUps
+    }
+}

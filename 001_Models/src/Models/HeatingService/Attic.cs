@@ -1,0 +1,7 @@
+namespace Models.HeatingService
+{
+    public sealed class Attic:Floor
+    {
+
+    }
+}

@@ -1,0 +1,7 @@
+namespace Models.HeatingService
+{
+    public sealed class ColumnType
+    {
+        public double Width { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Models.HeatingService
+{
+    public struct Constants
+    {
+        public static double PRECISION = 0.00001;
+    }
+}

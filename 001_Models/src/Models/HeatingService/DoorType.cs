@@ -1,0 +1,7 @@
+namespace Models.HeatingService
+{
+    public sealed class DoorType
+    {
+        public double Height { get; set; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace Models.HeatingService
+{
+    public sealed class IntWallType
+    {
+    }
+}

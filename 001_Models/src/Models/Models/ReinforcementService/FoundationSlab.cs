@@ -1,0 +1,6 @@
+namespace Models.ReinforcementService
+{
+    public sealed class FoundationSlab : Slab
+    {
+    }
+}

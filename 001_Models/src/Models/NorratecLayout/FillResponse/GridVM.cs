@@ -1,0 +1,7 @@
+namespace Models.Norratec
+{
+    public sealed class GridVM
+    {
+        public MeshVM Mesh { get; set; }
+    }
+}

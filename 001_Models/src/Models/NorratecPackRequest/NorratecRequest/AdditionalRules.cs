@@ -1,0 +1,7 @@
+namespace Models.Norratec
+{
+    public sealed class AdditionalRules
+    {
+        public float ConstructionDuration { get; set; }
+    }
+}

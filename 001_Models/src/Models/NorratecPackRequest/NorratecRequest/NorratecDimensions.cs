@@ -1,0 +1,7 @@
+namespace Models.Norratec
+{
+    public sealed class NorratecDimensions
+    {
+        public float Height { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Models.Norratec
+{
+    public sealed class NorratecGaps
+    {
+        public float Regular { get; set; }
+
+        public float AmidstUnits { get; set; }
+    }
+}

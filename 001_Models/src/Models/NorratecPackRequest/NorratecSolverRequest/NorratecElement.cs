@@ -1,0 +1,10 @@
+using Models.Architecture;
+using Newtonsoft.Json;
+
+namespace Models.Norratec
+{
+    public sealed class NorratecAssetAnnotation : ArchAssetWithOpeningAnnotation
+    {
+        public string Id { get; set; }
+    }
+}

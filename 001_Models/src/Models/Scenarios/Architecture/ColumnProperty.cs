@@ -1,0 +1,9 @@
+namespace Models.Scenarios.ArchitecturalData
+{
+    public sealed class ColumnProperty : Property<InfoColumn, ColumnGeometry, ColumnTechnicalData>
+    {
+        public ColumnProperty() : base()
+        {
+        }
+    }
+}

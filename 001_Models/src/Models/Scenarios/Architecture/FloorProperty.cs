@@ -1,0 +1,9 @@
+namespace Models.Scenarios.ArchitecturalData
+{
+    public sealed class FloorProperty : Property<InfoWall, FloorGeometry, TechnicalData>
+    {
+        public FloorProperty() : base()
+        {
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Models.Scenarios.ArchitecturalData
+{
+    public sealed class OpeningProperty : Property<InfoOpening, OpeningGeometry, TechnicalData>
+    {
+        public OpeningProperty() : base()
+        {
+        }
+    }
+}

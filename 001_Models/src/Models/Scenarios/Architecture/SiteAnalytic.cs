@@ -1,0 +1,9 @@
+namespace Models.Scenarios.ArchitecturalData
+{
+    public sealed class SiteAnalytic
+    {
+        public ArchitectureAnalytic ArchitectureAnalytic { get; set; }
+        public StructureAnalytic StructureAnalytic { get; set; }
+        public Models.Scenarios.Insolation.InsolationInfo Insolation { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Models.Scenarios.ArchitecturalData
+{
+    public sealed class StairProperty : Property<InfoColumn, StairGeometry, ColumnTechnicalData>
+    {
+        public StairProperty() : base()
+        {
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Models.Scenarios.ArchitecturalData
+{
+    public sealed class StructureAnalytic
+    {
+        public StructureAnalytic()
+        {
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace Models.Scenarios.Insolation
+{
+    public enum Seson
+    {
+        Unknown,
+        Average,
+        Summer,
+        Winter
+    }
+}

@@ -1,0 +1,14 @@
+namespace Models.SteelService.Joints
+{
+    public enum AnchorBoltType
+    {
+        StreightAnchorBolt
+    }
+
+    public enum AnchorType
+    {
+        WithSupportingPlate,
+        WithoutSupportingPlate,
+        WithoutSupport
+    }
+}

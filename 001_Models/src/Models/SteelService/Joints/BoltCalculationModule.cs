@@ -1,0 +1,10 @@
+namespace Models.SteelService.Joints
+{
+    public enum BoltSetType
+    {
+        Unknown,
+        WasherNut,
+        WasherWasherNut,
+        WasherWasherNutNut
+    }
+}

@@ -1,0 +1,9 @@
+namespace Models.SteelService.Joints
+{
+    public enum CornerType
+    {
+        Sharpened,
+        Rounded,
+        Chamfered,
+    }
+}

@@ -1,0 +1,8 @@
+namespace Models.SteelService.Joints
+{
+    public enum FoundationType
+    {
+        Uknown,
+        Plate,
+    }
+}

@@ -1,0 +1,10 @@
+namespace Models.SteelService.Joints
+{
+    public enum GussetType
+    {
+        Unknown,
+        ToColumnBase,
+        ToBeam,
+        ToBrace
+    }
+}

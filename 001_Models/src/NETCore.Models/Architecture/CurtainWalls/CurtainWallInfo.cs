@@ -1,0 +1,7 @@
+namespace Models.Architecture
+{
+    public sealed class CurtainWallInfo
+    {
+        public string Mark { get; set; }
+    }
+}

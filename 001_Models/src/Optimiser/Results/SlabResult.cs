@@ -1,0 +1,6 @@
+namespace Models.SteelService
+{
+    public sealed class SlabResult
+    {
+    }
+}

@@ -1,0 +1,11 @@
+namespace Models.Scenarios.StructuralData
+{
+    public sealed class FoundationProperty
+    {
+        public int Id { get; set; }
+
+        public Info Info { get; set; }
+
+        public AssemblyGeometry Geometry { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace Models.Building.Modular
+{
+    public sealed class DesiredBlockFloorLayouts
+    {
+        public List<DesiredFloorLayout> Cases { get; set; }
+    }
+}

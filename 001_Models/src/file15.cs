@@ -1,0 +1,9 @@
+namespace Models.Scenarios.StructuralData
+{
+    public sealed class WallProperty
+    {
+        public int Id { get; set; }
+        public Info Info { get; set; }
+        public ElementGeometry Geometry { get; set; }
+    }
+}

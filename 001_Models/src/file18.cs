@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace Models.Scenarios.Cost
+{
+    public sealed class AllModularMetric
+    {
+        public List<ModularMetric> AllModularMetrics { get; set; }
+    }
+}

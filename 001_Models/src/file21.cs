@@ -1,0 +1,9 @@
+namespace Models.Scenarios.StructuralData
+{
+    public sealed class SlabProperty
+    {
+        public int Id { get; set; }
+        public Info Info { get; set; }
+        public AssemblyGeometry Geometry { get; set; }
+    }
+}

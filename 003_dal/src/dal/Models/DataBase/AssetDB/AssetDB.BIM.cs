@@ -1,0 +1,10 @@
+using Models.SpatialMetadataObjects;
+
+namespace Platform.Nemesis.DAL.Models
+{
+    public enum BimObjectType
+    {
+        Modular = 0,
+        Ifc = 1
+    }
+}

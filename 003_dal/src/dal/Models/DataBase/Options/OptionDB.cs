@@ -1,0 +1,13 @@
+using Models;
+using Models.Rules;
+using Models.SpatialMetadataObjects;
+
+namespace Platform.Nemesis.DAL.Models
+{
+    public enum OperationDB
+    {
+        Create = 0,
+        Update = 1,
+        Delete = 2
+    }
+}
