@@ -42,47 +42,47 @@ namespace Platform.Nemesis.DAL.Models
 
         public static double GetHeight(this Floor floor) => floor.Height;
 
-        public static SpatialUtils.MathNet.Spatial.Euclidean.CoordinateSystem GetCoordinateSystem(this ILocalCS localCS)
+        public static MathNet.Spatial.Euclidean.CoordinateSystem GetCoordinateSystem(this ILocalCS localCS)
         {
-            SpatialUtils.MathNet.Spatial.Euclidean.CoordinateSystem res = null;
+            MathNet.Spatial.Euclidean.CoordinateSystem res = null;
             if (localCS != null)
             {
                 if (localCS.Position != null && localCS.Rotation != null) {
 
                     var point = new MathNet.Spatial.Euclidean.Point3D(localCS.Position.X, localCS.Position.Y, localCS.Position.Z);
 
-                    var z = SpatialUtils.MathNet.Spatial.Euclidean.UnitVector3D.ZAxis;
-                    var x = SpatialUtils.MathNet.Spatial.Euclidean.UnitVector3D.XAxis;
-                    var y = SpatialUtils.MathNet.Spatial.Euclidean.UnitVector3D.YAxis;
+                    var z = MathNet.Spatial.Euclidean.UnitVector3D.ZAxis;
+                    var x = MathNet.Spatial.Euclidean.UnitVector3D.XAxis;
+                    var y = MathNet.Spatial.Euclidean.UnitVector3D.YAxis;
                     
                     if (localCS.Flip == null || (!localCS.Flip.Y && !localCS.Flip.X))
                     {
                     if (SpatialUtils.Utils.Equals(localCS.Rotation.X, 0 , 0.00001)
                         && SpatialUtils.Utils.Equals(localCS.Rotation.Y, 0, 0.00001))
                         {
-                            var angle = SpatialUtils.MathNet.Spatial.Units.Angle.FromRadians(localCS.Rotation.Z);
-                            x = SpatialUtils.MathNet.Spatial.Euclidean.UnitVector3D.XAxis.Rotate(z, angle);
-                            y = x.Rotate(z, SpatialUtils.MathNet.Spatial.Units.Angle.FromDegrees(90));
+                            var angle = MathNet.Spatial.Units.Angle.FromRadians(localCS.Rotation.Z);
+                            x = MathNet.Spatial.Euclidean.UnitVector3D.XAxis.Rotate(z, angle);
+                            y = x.Rotate(z, MathNet.Spatial.Units.Angle.FromDegrees(90));
                             
                         }
                     else if (SpatialUtils.Utils.Equals(localCS.Rotation.X, 0 , 0.00001))
                         {
                             //z rotate
-                            var angle1 = SpatialUtils.MathNet.Spatial.Units.Angle.FromRadians(localCS.Rotation.Z);
-                            x = SpatialUtils.MathNet.Spatial.Euclidean.UnitVector3D.XAxis.Rotate(z, angle1);
-                            y = x.Rotate(z, SpatialUtils.MathNet.Spatial.Units.Angle.FromDegrees(90));
-                            var angle2 = SpatialUtils.MathNet.Spatial.Units.Angle.FromRadians(localCS.Rotation.Y);
+                            var angle1 = MathNet.Spatial.Units.Angle.FromRadians(localCS.Rotation.Z);
+                            x = MathNet.Spatial.Euclidean.UnitVector3D.XAxis.Rotate(z, angle1);
+                            y = x.Rotate(z, MathNet.Spatial.Units.Angle.FromDegrees(90));
+                            var angle2 = MathNet.Spatial.Units.Angle.FromRadians(localCS.Rotation.Y);
                             x = x.Rotate(y, angle2);
                             z = z.Rotate(y, angle2);
                         }
                     else if (SpatialUtils.Utils.Equals(Math.Abs(localCS.Rotation.X), Math.PI , 0.00001))
                         {
-                            z = SpatialUtils.MathNet.Spatial.Euclidean.UnitVector3D.ZAxis.Negate();
-                            var angle1 = SpatialUtils.MathNet.Spatial.Units.Angle.FromRadians(localCS.Rotation.Z);
-                            x = SpatialUtils.MathNet.Spatial.Euclidean.UnitVector3D.XAxis.Rotate(z, angle1);
-                            y = x.Rotate(z, SpatialUtils.MathNet.Spatial.Units.Angle.FromDegrees(90));
+                            z = MathNet.Spatial.Euclidean.UnitVector3D.ZAxis.Negate();
+                            var angle1 = MathNet.Spatial.Units.Angle.FromRadians(localCS.Rotation.Z);
+                            x = MathNet.Spatial.Euclidean.UnitVector3D.XAxis.Rotate(z, angle1);
+                            y = x.Rotate(z, MathNet.Spatial.Units.Angle.FromDegrees(90));
 
-                            var angle2 = SpatialUtils.MathNet.Spatial.Units.Angle.FromRadians(localCS.Rotation.Y);
+                            var angle2 = MathNet.Spatial.Units.Angle.FromRadians(localCS.Rotation.Y);
                             x = x.Rotate(y, angle2);
                             z = z.Rotate(y, angle2);
                         }
@@ -97,12 +97,12 @@ namespace Platform.Nemesis.DAL.Models
                         {
                             y = y.Negate();
                         }
-                        var angle = SpatialUtils.MathNet.Spatial.Units.Angle.FromRadians(localCS.Rotation.Z);
+                        var angle = MathNet.Spatial.Units.Angle.FromRadians(localCS.Rotation.Z);
                         x = x.Rotate(z, angle);
                         y = y.Rotate(z, angle);
                     }
                     
-                    res = new SpatialUtils.MathNet.Spatial.Euclidean.CoordinateSystem(point, x, y, z);
+                    res = new MathNet.Spatial.Euclidean.CoordinateSystem(point, x, y, z);
 
                 }
                 else

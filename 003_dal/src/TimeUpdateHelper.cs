@@ -14,5 +14,9 @@ namespace Platform.Nemesis.DAL.Abstration.Models
         {
             item.UpdatingTime = DateTime.UtcNow;
         }
+        public static long GetUnixEpoch(this DateTime time)
+        {
+            return (long)(time.ToUniversalTime() - ZeroPoint).TotalMilliseconds;
+        }
     }
 }

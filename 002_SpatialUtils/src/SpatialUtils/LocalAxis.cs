@@ -1,10 +1,10 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.CompilerServices;
-using SpatialUtils.MathNet.Spatial.Euclidean;
 using MathNet.Spatial.Euclidean;
-using UnitVector3D = SpatialUtils.MathNet.Spatial.Euclidean.UnitVector3D;
-using Line3D = SpatialUtils.MathNet.Spatial.Euclidean.Line3D;
+using MathNet.Spatial.Euclidean;
+using UnitVector3D = MathNet.Spatial.Euclidean.UnitVector3D;
+using Line3D = MathNet.Spatial.Euclidean.Line3D;
 using Point3D = MathNet.Spatial.Euclidean.Point3D;
 using Point2D = MathNet.Spatial.Euclidean.Point2D;
 using Line2D = MathNet.Spatial.Euclidean.Line2D;

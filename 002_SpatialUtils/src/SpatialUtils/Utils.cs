@@ -1,8 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using SpatialUtils.MathNet.Spatial.Euclidean;
-using SpatialUtils.MathNet.Spatial.Units;
+using MathNet.Spatial.Euclidean;
+using MathNet.Spatial.Units;
 using Line2D = MathNet.Spatial.Euclidean.Line2D;
 using Point2D = MathNet.Spatial.Euclidean.Point2D;
 using Point3D = MathNet.Spatial.Euclidean.Point3D;
@@ -20,7 +20,7 @@ namespace SpatialUtils
 
         public const double POSITIVE_LIMIT = 0.0;
 
-        public static T Next<T>(IEnumerable<T> elements, int index) {
+        public static T Next<T>(this IEnumerable<T> elements, int index) {
             return elements.ElementAt(index == elements.Count() - 1 ? 0 : index + 1);
         }
         public static T Next<T>(IEnumerable<T> elements, T element) {
@@ -197,7 +197,7 @@ namespace SpatialUtils
             return new Point2D((point1.X + point2.X) / 2.0, (point1.Y + point2.Y) / 2.0);
         }
 
-        public static bool Equals(double first, double second, double epsilon = 1E-05) {
+        public static bool Equals(this double first, double second, double epsilon = 1E-05) {
             return Math.Abs(first - second) < epsilon;
         }
 
@@ -209,7 +209,7 @@ namespace SpatialUtils
             return new Point2D(point.X, point.Y);
         }
 
-        public static Point3D ToPoint3D(Point2D point, double z = 0.0) {
+        public static Point3D ToPoint3D(this Point2D point, double z = 0.0) {
             return new Point3D(point.X, point.Y, z);
         }
 
@@ -262,8 +262,8 @@ namespace SpatialUtils
 
         public static bool StartAndEndInsideOfPolygon(List<Line2D> contour, Line2D line) {
             var polygon = new Polygon2D(ContourToPoints(contour));
-            var startPointIsInside = Polygon2D.IsPointInPolygon(line.StartPoint, polygon);
-            var endPointIsInside = Polygon2D.IsPointInPolygon(line.EndPoint, polygon);
+            var startPointIsInside = polygon.EnclosesPoint(line.StartPoint);
+            var endPointIsInside = polygon.EnclosesPoint(line.EndPoint);
             return startPointIsInside && endPointIsInside;
         }
 
@@ -308,6 +308,10 @@ namespace SpatialUtils
             return new Line2D(line.StartPoint + vector, line.EndPoint + vector);
         }
 
+        public static Point2D Move(this Point2D point, Vector2D vector) {
+            return point + vector;
+        }
+
         public static List<Line3D> MoveLinesOnVector(List<Line3D> lines, Vector3D vector) {
             return lines.Select(line => MoveOnVector(line, vector)).ToList();
         }
@@ -329,14 +333,14 @@ namespace SpatialUtils
         }
 
         public static UnitVector3D IgnoreZVector(UnitVector3D vector) {
-            return new UnitVector3D(vector.X, vector.Y, 0.0);
+            return UnitVector3D.Create(vector.X, vector.Y, 0.0);
         }
 
         public static Line3D Reverse(Line3D line) {
             return new Line3D(line.EndPoint, line.StartPoint);
         }
 
-        public static Line2D Reverse(Line2D line) {
+        public static Line2D Reverse(this Line2D line) {
             return new Line2D(line.EndPoint, line.StartPoint);
         }
 
@@ -349,7 +353,7 @@ namespace SpatialUtils
         }
 
         public static Plane PlaneFromLines(List<Line3D> lines) {
-            return new Plane(lines[0].StartPoint, lines[0].EndPoint, lines[1].EndPoint);
+            return Plane.FromPoints(lines[0].StartPoint, lines[0].EndPoint, lines[1].EndPoint);
         }
 
         public static Point3D LineCenter(Line3D line) {
@@ -780,6 +784,14 @@ namespace SpatialUtils
             return eq2;
         }
 
+        public static bool Equals(this Line2D line, Line2D other, bool directed, double eps)
+        {
+            if (!directed)
+                return LinesEqual(line, other, eps);
+
+            return line.StartPoint.Equals(other.StartPoint, eps) && line.EndPoint.Equals(other.EndPoint, eps);
+        }
+
         public static Contour MergeToPolygon(List<List<Point2D>> contours, double tol, double offset = Utils.Offset_Tolerance)
         {
             if (contours == null) throw new ArgumentNullException("contours");
@@ -1057,7 +1069,7 @@ namespace SpatialUtils
             var sumx = testContour.Sum(p => p.X);
             var sumy = testContour.Sum(p => p.Y);
             var cnt = testContour.Count;
-            return Polygon2D.IsPointInPolygon(new Point2D(sumx / cnt, sumy / cnt), contour);
+            return contour.EnclosesPoint(new Point2D(sumx / cnt, sumy / cnt));
         }
 
         public static double DistanceToLine(Line2D line, Point2D point)
@@ -1088,7 +1100,7 @@ namespace SpatialUtils
         }
 
         public static (bool marked, Line2D rawLine, List<Line2D> Item3) CutOrSplitOrSwallow(
-            Line2D cutter, Line2D rawLine, Angle angleEps, double eps)
+            this Line2D cutter, Line2D rawLine, Angle angleEps, double eps)
         {
             if (rawLine.IsParallelTo(cutter, angleEps))
             {
@@ -1180,7 +1192,7 @@ namespace SpatialUtils
         }
 
         public static (bool marked, Line2D rawLine, List<Line2D> Item3) CutOrSplitOrSwallowByNotParallel(
-            Line2D cutter, Line2D rawLine, Angle angleEps, double eps)
+            this Line2D cutter, Line2D rawLine, Angle angleEps, double eps)
         {
             if (!rawLine.IsParallelTo(cutter, angleEps))
             {

@@ -12,7 +12,7 @@ namespace Models.Externals.Revit
     {
         public static List<(List<(WallGeometry, string, string, Line2D, string)>, Line2D)> CreateConnectedWalls(List<(WallGeometry, string, string, Line2D, string)> oldPath, double eps, double angleDegreesEps)
         {
-            var angleEps                     = SpatialUtils.MathNet.Spatial.Units.Angle.FromDegrees(angleDegreesEps);
+            var angleEps                     = MathNet.Spatial.Units.Angle.FromDegrees(angleDegreesEps);
 
             var resultPaths               = new List<(List<(WallGeometry, string, string, Line2D, string)>, Line2D)>();
             var currentPath               = new List<(WallGeometry, string, string, Line2D, string)>();

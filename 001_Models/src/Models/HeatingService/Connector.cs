@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using MathNet.Spatial;
 using MathNet.Spatial.Euclidean;
 using SpatialUtils;
-using Line3D = SpatialUtils.MathNet.Spatial.Euclidean.Line3D;
+using Line3D = MathNet.Spatial.Euclidean.Line3D;
 namespace Models.HeatingService
 {
     public sealed class Connector

@@ -1,4 +1,4 @@
-using SpatialUtils.MathNet.Spatial.Euclidean;
+using MathNet.Spatial.Euclidean;
 using System;
 using System.Collections.Generic;
 using System.Globalization;

@@ -3,9 +3,9 @@ using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using SpatialUtils.MathNet.Spatial.Euclidean;
-using SpatialUtils.MathNet.Spatial.Units;
-using Polygon2D = SpatialUtils.MathNet.Spatial.Euclidean.Polygon2D;
+using MathNet.Spatial.Euclidean;
+using MathNet.Spatial.Units;
+using Polygon2D = MathNet.Spatial.Euclidean.Polygon2D;
 
 namespace SpatialUtils
 {
@@ -114,14 +114,14 @@ namespace SpatialUtils
 		public bool IsPointInside(Point2D point)
 		{
 			return
-				Polygon2D.IsPointInPolygon(point, _polygon2D) ||
+				_polygon2D.EnclosesPoint(point) ||
 				IsPointOnTheEdge(point);
 		}
 
 		public bool IsPointInside(Point2D point, double epsilon)
 		{
 			return
-				Polygon2D.IsPointInPolygon(point, _polygon2D) ||
+				_polygon2D.EnclosesPoint(point) ||
 				IsPointOnTheEdge(point, epsilon);
 		}
 
@@ -133,7 +133,7 @@ namespace SpatialUtils
 		public bool IsPointInsideNotOnEdges(Point2D point, double epsilon)
 		{
 			return
-				Polygon2D.IsPointInPolygon(point, _polygon2D) &&
+				_polygon2D.EnclosesPoint(point) &&
 				!IsPointOnTheEdge(point, epsilon);
 		}
 
@@ -247,7 +247,7 @@ namespace SpatialUtils
 		}
 
 		[JsonIgnore]
-		public Contour ConvexHull => new Contour(Polygon2D.GetConvexHullFromPoints(Points, true).ToList());
+		public Contour ConvexHull => new Contour(Polygon2D.GetConvexHullFromPoints(Points, true).Vertices.ToList());
 
 		public Contour GetBoundingRectangle()
 		{

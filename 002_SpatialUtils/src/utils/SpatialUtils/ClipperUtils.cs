@@ -80,8 +80,8 @@ namespace SpatialUtils
 
             var mainContour = contours.First(contour =>
             {
-                var polygon = new SpatialUtils.MathNet.Spatial.Euclidean.Polygon2D(contour.Points);
-                return !(contours.Where(c => c != contour).Select(c => c.Points).SelectMany(s => s).Any(point => !SpatialUtils.MathNet.Spatial.Euclidean.Polygon2D.IsPointInPolygon(point, polygon)));
+                var polygon = new MathNet.Spatial.Euclidean.Polygon2D(contour.Points);
+                return !(contours.Where(c => c != contour).Select(c => c.Points).SelectMany(s => s).Any(point => !polygon.EnclosesPoint(point)));
             });
 
             var holes = contours.Where(c => c != mainContour).ToList();

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using MongoDB.Bson.Serialization.Attributes;
-using SpatialUtils.Spatial;
 
 namespace Platform.Nemesis.DAL.Models
 {

@@ -7,8 +7,8 @@ using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
-using CoordinateSystem = SpatialUtils.MathNet.Spatial.Euclidean.CoordinateSystem;
-using UnitVector3D = SpatialUtils.MathNet.Spatial.Euclidean.UnitVector3D;
+using CoordinateSystem = MathNet.Spatial.Euclidean.CoordinateSystem;
+using UnitVector3D = MathNet.Spatial.Euclidean.UnitVector3D;
 
 namespace Platform.Nemesis.Application.Converters
 {

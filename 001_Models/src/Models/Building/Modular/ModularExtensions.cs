@@ -7,7 +7,7 @@ using Models.Aggregate;
 using Models.Building.Residential;
 using Models.FramePlan;
 using Models.Scenarios.Cost;
-using SpatialUtils.MathNet.Spatial.Euclidean;
+using MathNet.Spatial.Euclidean;
 
 namespace Models.Building.Modular
 {

@@ -10,7 +10,7 @@ using Schema = System.Collections.Generic.List<System.Collections.Generic.List<s
 using Models.Architecture;
 using Models.Externals.Revit.Mapping;
 using System.Windows;
-using SpatialUtils.MathNet.Spatial.Euclidean;
+using MathNet.Spatial.Euclidean;
 
 namespace Models.Externals.Revit
 {

@@ -8,8 +8,8 @@ using Models.Architecture.Enumerators;
 using Models.Architecture.Interfaces;
 using MathNet.Spatial.Euclidean;
 using SpatialUtils;
-using SpatialUtils.MathNet.Spatial.Euclidean;
-using SpatialUtils.MathNet.Spatial.Units;
+using MathNet.Spatial.Euclidean;
+using MathNet.Spatial.Units;
 using Models.Architecture.Common.Interfaces;
 
 namespace Models.Externals.Revit
@@ -118,7 +118,7 @@ namespace Models.Externals.Revit
                                             Position faceOrientation = null;
                                             if (o.Item1.Orientation != null && !o.Item1.Orientation.IsNull(eps))
                                             {
-                                                var f = cs.Transform(new SpatialUtils.MathNet.Spatial.Euclidean.Vector3D(o.Item1.Orientation.X, o.Item1.Orientation.Y, o.Item1.Orientation.Z)).Normalize();
+                                                var f = cs.Transform(new MathNet.Spatial.Euclidean.Vector3D(o.Item1.Orientation.X, o.Item1.Orientation.Y, o.Item1.Orientation.Z)).Normalize();
                                                 faceOrientation = new Position() { X = (float)Math.Round(f.X, Rounding), Y = (float)Math.Round(f.Y, Rounding), Z = (float)Math.Round(f.Z, Rounding) };
                                             }
 

@@ -1,5 +1,5 @@
-using SpatialUtils.MathNet.Spatial.Euclidean;
-using SpatialUtils.MathNet.Spatial.Units;
+using MathNet.Spatial.Euclidean;
+using MathNet.Spatial.Units;
 using Models.Architecture;
 using Models.Architecture.Common;
 using MathNet.Spatial.Euclidean;
@@ -13,10 +13,10 @@ using Newtonsoft.Json.Converters;
 using System.Globalization;
 using MathNet.Numerics.LinearAlgebra.Double;
 using SpatialUtils;
-using CoordinateSystem = SpatialUtils.MathNet.Spatial.Euclidean.CoordinateSystem;
-using UnitVector3D = SpatialUtils.MathNet.Spatial.Euclidean.UnitVector3D;
-using Vector3D = SpatialUtils.MathNet.Spatial.Euclidean.Vector3D;
-using Angle = SpatialUtils.MathNet.Spatial.Units.Angle;
+using CoordinateSystem = MathNet.Spatial.Euclidean.CoordinateSystem;
+using UnitVector3D = MathNet.Spatial.Euclidean.UnitVector3D;
+using Vector3D = MathNet.Spatial.Euclidean.Vector3D;
+using Angle = MathNet.Spatial.Units.Angle;
 using Line2D = MathNet.Spatial.Euclidean.Line2D;
 using Point2D = MathNet.Spatial.Euclidean.Point2D;
 using Point3D = MathNet.Spatial.Euclidean.Point3D;
@@ -191,7 +191,7 @@ namespace Models.Externals.Revit
             CoordinateSystem absoluteCS = new CoordinateSystem(ToPoint3D(pos.Origin), UnitVector3D.XAxis, UnitVector3D.YAxis, UnitVector3D.ZAxis);
             UnitVector3D newAxisX = new Vector3D(pos.AxisX.X, pos.AxisX.Y, pos.AxisX.Z).Normalize();
 
-            var ang = UnitVector3D.XAxis.AngleOnPlaneTo(newAxisX, UnitVector3D.ZAxis);
+            var ang = UnitVector3D.XAxis.SignedAngleTo(newAxisX, UnitVector3D.ZAxis);
             CoordinateSystem relativeCS = CoordinateSystem.RotateTo(UnitVector3D.XAxis, newAxisX, UnitVector3D.ZAxis);
 
             if (pos.IsFlipX || pos.IsFlipY)

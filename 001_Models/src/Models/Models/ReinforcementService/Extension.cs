@@ -2,7 +2,7 @@ using System;
 using System.Linq;
 using MathNet.Spatial.Euclidean;
 using MathNet.Spatial.Euclidean;
-using SpatialUtils.MathNet.Spatial.Euclidean;
+using MathNet.Spatial.Euclidean;
 
 namespace Models.ReinforcementService
 {

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using SpatialUtils.Entities;
 using MathNet.Spatial.Euclidean;
 using System.Linq;
 using Models.Scenarios.UserManipulation;

@@ -9,7 +9,7 @@ using Models.Shape;
 using MathNet.Numerics.LinearAlgebra;
 using MathNet.Spatial.Euclidean;
 using SpatialUtils;
-using SpatialUtils.MathNet.Spatial.Units;
+using MathNet.Spatial.Units;
 
 namespace Models.SteelService.Joints
 {

@@ -1,8 +1,6 @@
 using System;
 using Platform.Nemesis.DAL.Abstration.Models;
-using MongoDB.Driver;
 using MongoDB.Bson.Serialization.Attributes;
-using DesignData.Settings;
 using Models.Extensions;
 using Platform.Nemesis.DAL.Models;
 

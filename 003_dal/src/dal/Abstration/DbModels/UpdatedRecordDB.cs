@@ -1,7 +1,5 @@
 using System;
 using Platform.Nemesis.DAL.Abstration.Models;
-using DesignData.Settings;
-using MongoDB.Driver;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Converters;
 using MongoDB.Bson.Serialization.Attributes;

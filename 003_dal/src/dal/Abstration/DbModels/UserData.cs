@@ -8,8 +8,6 @@ using DesignData.JsonHelper;
 using MongoDB.Bson.Serialization.Attributes;
 using Platform.Nemesis.DAL.Abstration.Models;
 using Models.Architecture;
-using MongoDB.Driver;
-using DesignData.Settings;
 
 namespace Platform.Nemesis.DAL.Models
 {

@@ -268,7 +268,7 @@ namespace Models.Externals.Revit
                         .ToDictionary(o => o.Key, oo => (oo.Value, GetExtAndUnitWalls(oo.Value, eps)));
 
         public static List<(UnitItem, MathNet.Spatial.Euclidean.Point2D)> GenerateFloorUnitRooms(
-                                        SpatialUtils.MathNet.Spatial.Euclidean.CoordinateSystem invTrans,
+                                        MathNet.Spatial.Euclidean.CoordinateSystem invTrans,
                                         List<FloorContourDefinition> floorPols, List<UnitRef> unitPoses,
                                         Dictionary<Guid, (UnitItem, List<(UnitWallDef2Revit, List<UnitOpeningDefRevit>, Line2D)>)> unitItemsWithWalls)
         {

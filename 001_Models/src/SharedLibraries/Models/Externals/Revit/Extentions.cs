@@ -2,11 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using MathNet.Spatial.Euclidean;
-using SpatialUtils.MathNet.Spatial.Units;
+using MathNet.Spatial.Units;
 using Models.Architecture.Building.Base;
 using Models.Architecture.Common;
 using SpatialUtils;
-using SpatialUtils.MathNet.Spatial.Euclidean;
+using MathNet.Spatial.Euclidean;
 
 namespace Models.Externals.Revit
 {

@@ -1,6 +1,5 @@
 using Models.SpatialMetadataObjects;
 using Platform.Nemesis.DAL.Abstraction;
-using UnitsNet; 
 
 namespace Platform.Nemesis.DAL.Models
 {
@@ -9,10 +8,5 @@ namespace Platform.Nemesis.DAL.Models
         Top = 0,
         Middle = 1,
         Bottom = 2
-    }
-
-    public interface IDeepCopy<T> where T : class
-    {
-        T DeepCopy();
     }
 }

@@ -1,0 +1,4 @@
+public interface IDeepCopy<T> where T : class
+{
+    T DeepCopy();
+}
