@@ -10,6 +10,8 @@ namespace Models.Construction
 		TopLeft,
 		TopRight,
 		BottomLeft,
-		BottomRight
+		BottomRight,
+		NotSet,
+		Custom
 	}
 }

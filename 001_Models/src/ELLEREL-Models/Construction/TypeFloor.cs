@@ -7,6 +7,9 @@ namespace Models.Construction
         BaseFloor,
         TechnicalFloor,
         Roof,
-        GroundFloor
+        GroundFloor,
+        Attic,
+        Ceiling,
+        Parapet
     }
 }

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using Models.Architecture.Common;
 using Models.Architecture;
 
 namespace Models.MixuseBuilding

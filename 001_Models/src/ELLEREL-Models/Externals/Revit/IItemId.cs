@@ -1,3 +1,5 @@
+using Models.Architecture.Common;
+
 namespace Models.Externals.Revit
 {
     public interface IItemId

@@ -202,7 +202,7 @@ namespace Models.Externals.Revit
     /// Therefore, we __convert__ List of coordinates into 3D wall geometry and also provide relations.
     /// We can't seems to keep everything at the same time, sadly =[, so we __separate__ wall modification and geometry generation per branch
     /// </summary>
-    public sealed class UnitWallDef3Revit : UnitWallDef2Revit, IDeepCopy<UnitWallDef3Revit>
+    public class UnitWallDef3Revit : UnitWallDef2Revit, IDeepCopy<UnitWallDef3Revit>
     {
         /// <summary>
         /// Mark of the wall

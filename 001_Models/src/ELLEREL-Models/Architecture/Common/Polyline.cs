@@ -1,0 +1,6 @@
+namespace Models.Architecture.Common
+{
+    public sealed class Polyline
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Models.Architecture.CurtainWalls
+{
+    public sealed class BlockCurtainWall
+    {
+    }
+}
