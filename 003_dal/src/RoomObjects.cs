@@ -1,42 +1,10 @@
 using System;
 using System.Linq;
 using System.Collections.Generic;
-using Platform.Nemesis.DAL.Models.Extensions;
+using MongoDB.Bson.Serialization.Attributes;
 
 namespace Platform.Nemesis.DAL.Models
 {
-
-    [AttributeUsage(AttributeTargets.All)]
-    public class BsonIgnoreExtraElements : Attribute  
-    {  
-        public BsonIgnoreExtraElements()  
-        {  
-        }
-    }
-
-    [AttributeUsage(AttributeTargets.All)]
-    public class BsonId : Attribute  
-    {  
-        public BsonId()  
-        {  
-        }
-    }
-
-    [AttributeUsage(AttributeTargets.All)]
-    public class BsonIgnore : Attribute  
-    {  
-        public BsonIgnore()  
-        {  
-        }
-    }
-
-    [AttributeUsage(AttributeTargets.All)]
-    public class BsonRequired : Attribute  
-    {  
-        public BsonRequired()  
-        {  
-        }
-    }
 
     public static class ExtensionHelper {
 

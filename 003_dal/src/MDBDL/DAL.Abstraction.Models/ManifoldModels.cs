@@ -1,8 +1,5 @@
 using MongoDB.Bson.Serialization.Attributes;
 using Newtonsoft.Json;
-using Platform.Nemesis.DAL.Utils;
-using Platform.Nemesis.Enums;
-using Platform.Nemesis.Models;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -9,6 +9,7 @@ using System.Collections.Generic;
 using System.Linq;
 using CoordinateSystem = MathNet.Spatial.Euclidean.CoordinateSystem;
 using UnitVector3D = MathNet.Spatial.Euclidean.UnitVector3D;
+using Level = Models.MixuseBuilding.Level;
 
 namespace Platform.Nemesis.Application.Converters
 {

@@ -1,3 +1,4 @@
+using MongoDB.Bson.Serialization.Attributes;
 using Newtonsoft.Json;
 using SpatialUtils;
 using System;

@@ -1,15 +1,4 @@
 using System;
-using Models.Glazing;
-using Models.Layouts;
-using Models.Masses;
-using Models.Structures;
-using Models.Utils;
-using Models.Slabbing;
-using Models.Logs;
-using Models.Nemesis;
-using Models.Panels;
-using Models.Levels;
-using Models.Areas;
 namespace Platform.Nemesis.DAL.Models
 {
     public sealed class Point2DDB : IEquatable<Point2DDB>, IDeepCopy<Point2DDB>

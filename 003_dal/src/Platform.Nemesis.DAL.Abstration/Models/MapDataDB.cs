@@ -1,3 +1,4 @@
+using MongoDB.Bson.Serialization.Attributes;
 using Platform.Nemesis.DAL.Abstration.Models;
 using System;
 using System.Collections.Generic;

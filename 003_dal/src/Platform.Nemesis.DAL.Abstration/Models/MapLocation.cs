@@ -1,3 +1,5 @@
+using MongoDB.Bson.Serialization.Attributes;
+
 namespace Platform.Nemesis.DAL.Models
 {
     [BsonIgnoreExtraElements]

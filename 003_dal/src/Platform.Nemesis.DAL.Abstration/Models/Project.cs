@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Models.Rules;
 using Newtonsoft.Json;
-using Platform.Common.AttributeExtensions;
-using Models.Attributes;
 using MongoDB.Bson.Serialization.Attributes;
 
 namespace Platform.Nemesis.DAL.Models

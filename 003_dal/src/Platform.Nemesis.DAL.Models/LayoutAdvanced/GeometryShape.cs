@@ -1,9 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 
-using LibGeometry.Contour;
-using LibGeometry.Data;
-
 using MongoDB.Bson.Serialization.Attributes;
 
 namespace Platform.Nemesis.DAL.Models

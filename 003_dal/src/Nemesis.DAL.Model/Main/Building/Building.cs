@@ -1,6 +1,5 @@
 using DesignData.JsonHelper;
 using Models;
-using Page = Models.LayoutGeneration.Page;
 using MongoDB.Bson.Serialization.Attributes;
 using System;
 using System.Collections.Generic;

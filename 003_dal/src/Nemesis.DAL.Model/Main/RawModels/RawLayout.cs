@@ -2,8 +2,6 @@ using Models;
 using MongoDB.Bson.Serialization.Attributes;
 using System.Collections.Generic;
 using System.Linq;
-using Models.LayoutGenerationObjects;
-using Models.LayoutGeneration;
 using Platform.Nemesis.DAL.Models;
 
 namespace Platform.Nemesis.DAL.Models

@@ -2,7 +2,6 @@ using Models;
 using MongoDB.Bson.Serialization.Attributes;
 using System.Collections.Generic;
 using System.Linq;
-using Models.LayoutGenerationObjects;
 
 namespace Platform.Nemesis.DAL.Models
 {

@@ -2,7 +2,6 @@ using Models;
 using MongoDB.Bson.Serialization.Attributes;
 using System.Collections.Generic;
 using System.Linq;
-using Models.HeightCarpet.Project;
 using Models.Externals.Revit;
 
 namespace Platform.Nemesis.DAL.Models

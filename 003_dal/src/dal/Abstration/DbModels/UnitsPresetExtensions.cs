@@ -1,4 +1,3 @@
-using Models.GalaxyCore.Rules;
 using Models.Rules;
 using System;
 using System.Collections.Generic;
@@ -11,7 +10,7 @@ namespace Platform.Nemesis.DAL.Models
     /// </summary>
     public static class UnitsPresetExtensions
     {
-        public static void InitRooms(IUnitPreset unitsPreset)
+        public static void InitRooms(this IUnitPreset unitsPreset)
         {
             if (unitsPreset.Rooms == null || unitsPreset.Rooms.Count == 0)
             {

@@ -1,7 +1,6 @@
 using System;
 using Platform.Nemesis.DAL.Abstration.Models;
 using MongoDB.Bson.Serialization.Attributes;
-using Models.Extensions;
 using Platform.Nemesis.DAL.Models;
 
 namespace Platform.Nemesis.DAL.Models

@@ -1,4 +1,3 @@
-using Models.SpatialMetadataObjects;
 using Platform.Nemesis.DAL.Abstraction;
 
 namespace Platform.Nemesis.DAL.Models

@@ -1,5 +1,3 @@
-using Models.SpatialMetadataObjects;
-
 namespace Platform.Nemesis.DAL.Models
 {
     public enum BimObjectType

@@ -1,6 +1,5 @@
 using Models;
 using Models.Rules;
-using Models.SpatialMetadataObjects;
 
 namespace Platform.Nemesis.DAL.Models
 {
