@@ -2,6 +2,7 @@ using Models.Aggregate;
 using Models.Architecture;
 using Models.Architecture.Common;
 using Models.Building.Residential;
+using Models.MixuseBuilding;
 using Models.ReinforcementService;
 using Models.Scenarios.Cost;
 using Newtonsoft.Json;
