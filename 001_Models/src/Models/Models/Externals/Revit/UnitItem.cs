@@ -6,7 +6,7 @@ namespace Models.Externals.Revit
 {
     public sealed class UnitItem
     {
-        public const string Circulation = "Circulation";
+        private const string Circulation = "Circulation";
 
         public Guid Uuid { get; set; }
 
