@@ -28,7 +28,7 @@ namespace Models.SteelService
         Unknown,
         [Description("EN1993-1-8")]
         EN1993_1_8,
-        [Description("EN1993-1-8")]
+        [Description("EN1993-1-1")]
         EN1993_1_1,
 
     }

@@ -1,5 +1,4 @@
 using System;
-using Models.Database;
 using Models.Units;
 
 namespace Models.SteelService

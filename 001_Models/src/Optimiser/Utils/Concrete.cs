@@ -17,7 +17,7 @@ namespace Models.SteelService
         {
             get
             {
-                if (Grade == ConcreteGrade.None) return 0;
+                if (Grade == ConcreteGrade.Unknown) return 0;
                 if (_fck != 0) return _fck;
 
                 if (!double.TryParse(Name.Split('/').ToArray()[0].Substring(1), out _fck))

@@ -1,5 +1,4 @@
 using MathNet.Numerics.LinearAlgebra;
-using Models.SteelService.Infrastructure;
 using SpatialUtils;
 using System;
 using System.Collections.Generic;

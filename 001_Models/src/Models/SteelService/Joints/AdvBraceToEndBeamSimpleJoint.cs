@@ -159,7 +159,7 @@ namespace Models.SteelService.Joints
             int _n1 = 1)
             : base(_Factory, _ID)
         {
-            if (brace == null || brace?.TypeElement != ElementType.CrossSectionBrace)
+            if (brace == null || brace?.TypeElement != ElementType.SimpleBrace)
                 throw new System.ArgumentNullException();
             if (beam == null || beam.IsBeam() == false || beam.Joints == null)
                 throw new System.ArgumentNullException();

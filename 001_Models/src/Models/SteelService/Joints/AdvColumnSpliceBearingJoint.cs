@@ -1,13 +1,7 @@
-using Models.Materials;
-using Models.SteelService.BoltsWashers.PrefabricatedBoltSets;
-using Models.Profiles;
-using Models.Profiles.Catalog;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
-using Models.Results;
-using static Models.Results.DesignResults;
 using SpatialUtils;
 
 namespace Models.SteelService.Joints

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Newtonsoft.Json;
-using Models.SteelService.Design;
 
 namespace Models.SteelService.Joints
 {
@@ -73,7 +72,7 @@ namespace Models.SteelService.Joints
 
 		public void UpdateHoleDiameter(ISteelBoltsDesign _boltsDesign)
 		{
-			if (_BoltsDesign != null)
+			if (_boltsDesign != null)
 				_BoltsDesign = _boltsDesign;
 		}
 

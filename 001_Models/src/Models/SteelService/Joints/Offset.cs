@@ -144,7 +144,7 @@ namespace Models.SteelService.Joints
 
 			SSPoint3D zDir = new SSPoint3D(element);
 
-			if (element.TypeElement == ElementType.BEAM && element.HasActualLine())
+			if (element.IsBeam() && element.HasActualLine())
 			{
 				var actLine = element.GetActualCenterLine();
 				zDir = actLine[1].Substract(actLine[0]);

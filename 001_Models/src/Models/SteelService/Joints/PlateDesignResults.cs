@@ -6,6 +6,7 @@ namespace Models.SteelService.Joints
     public sealed class PlateDesignResults
     {
         public int ResultRoudness { get; set; }
+        public CheckedDesignCode DesignCode { get; set; }
         public double Shear { get; set; }
         public double Bending { get; set; }
         public double LTBuckling { get; set; }
@@ -45,6 +46,12 @@ namespace Models.SteelService.Joints
             this.Bending = 0;
             this.LTBuckling = 0;
             this.StructInteg = 0;
+        }
+
+        public PlateDesignResults(CheckedDesignCode designCode, int defaultResultRoudness = 3)
+            : this(defaultResultRoudness)
+        {
+            this.DesignCode = designCode;
         }
     }
 }

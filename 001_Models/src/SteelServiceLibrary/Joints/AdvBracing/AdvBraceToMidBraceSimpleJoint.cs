@@ -186,11 +186,11 @@ namespace Models.SteelService.Joints
             : base(_Factory, _ID)
         {
             if (brace == null
-                || brace != null && brace.TypeElement != ElementType.Beam)
+                || brace != null && brace.TypeElement != ElementType.SimpleBrace)
                 throw new ArgumentNullException();
 
             if (baseBrace == null
-                || baseBrace != null && ((baseBrace.TypeElement != ElementType.Beam)
+                || baseBrace != null && ((baseBrace.TypeElement != ElementType.SimpleBrace)
                 || baseBrace.Joints == null))
                 throw new ArgumentNullException();
 

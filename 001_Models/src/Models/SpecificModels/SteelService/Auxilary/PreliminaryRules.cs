@@ -3,7 +3,7 @@ using Newtonsoft.Json.Converters;
 using System;
 using System.Collections.Generic;
 
-using Models.Loads.Case;
+using static Models.Loads.Case;
 using Models.Loads;
 
 namespace Models.SteelService

@@ -10,13 +10,6 @@ namespace Models.SteelService
 		public double DL { get; set; }
 	}
 
-	public sealed class StepLimits
-	{
-		public double BMin { get; set; }
-		public double BMax { get; set; }
-		public double DB { get; set; }
-	}
-
 
 	#endregion
 }

@@ -14,7 +14,7 @@ namespace Models.SteelService.Joints
     /// <summary>
     /// 3D point for bolt base point
     /// </summary>
-    public Geometry.SSPoint3D InsertionPoint { get; set; }
+    public SSPoint3D InsertionPoint { get; set; }
 
     /// <summary>
     /// Insersion offset from the default ECS
@@ -62,7 +62,7 @@ namespace Models.SteelService.Joints
       Variant = AnchorType.WithoutSupport;
       tPl = 0.020;
       AnchorExtention = 0.100;
-      InsertionPoint = new Geometry.SSPoint3D();
+      InsertionPoint = new SSPoint3D();
       Offset = new Offset( 0, 0, 0.100 );
       AnchorBolt = new AnchorBolt( InsertionPoint, Offset, Description( "M20", 0.600, 0.100, "S235" ) );
       AnchorWasher1 = _Factory.CreateWasherByBolt( AnchorBolt, 0.100, PlateBinding.Bottom );
@@ -73,7 +73,7 @@ namespace Models.SteelService.Joints
     }
     public Anchor( ISteelServiceInterfaces factory, AnchorBoltType _type, AnchorType _var, string _size, double _length, double _threadlength, string _steel,
                    double _width, double _tplate, double _extBaseAnchor, string _platesteel, double _tBasePlate,
-                   Geometry.SSPoint3D _point, Offset _offset, ISteelBoltsDesign __HoleDiameter = null ) {
+                   SSPoint3D _point, Offset _offset, ISteelBoltsDesign __HoleDiameter = null ) {
       if( factory == null ) {
         throw new ArgumentException( $"Argument [{nameof( ISteelServiceInterfaces )} {nameof( _Factory )}] is NULL!!!" );
       }
@@ -87,7 +87,7 @@ namespace Models.SteelService.Joints
       if( _point != null ) {
         InsertionPoint = _point;
       } else {
-        InsertionPoint = new Geometry.SSPoint3D();
+        InsertionPoint = new SSPoint3D();
       }
       if( _offset != null ) {
         Offset = _offset;
@@ -128,7 +128,7 @@ namespace Models.SteelService.Joints
       UpdateThreadLength( _t );
     }
     public Anchor( ISteelServiceInterfaces factory, AnchorDescription _AnchorDesc, double _tBasePlate, double _extBaseAnchor,
-                   Geometry.SSPoint3D _point, Offset _offset, ISteelBoltsDesign __HoleDiameter = null ) {
+                   SSPoint3D _point, Offset _offset, ISteelBoltsDesign __HoleDiameter = null ) {
       #region PARAMETERS CHECK
       if( factory == null ) {
         throw new ArgumentException( $"Argument [{nameof( ISteelServiceInterfaces )} {nameof( _Factory )}] is NULL!!!" );
@@ -147,7 +147,7 @@ namespace Models.SteelService.Joints
       if( _point != null ) {
         InsertionPoint = _point;
       } else {
-        InsertionPoint = new Geometry.SSPoint3D();
+        InsertionPoint = new SSPoint3D();
       }
       if( _offset != null ) {
         Offset = _offset;

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using Models.Geometry;
 
 namespace Models.SteelService.Joints
 {
@@ -151,7 +150,7 @@ namespace Models.SteelService.Joints
     /// <summary>
     /// 3D point for bolt base point
     /// </summary>
-    public Geometry.SSPoint3D BasePoint { get; set; }
+    public SSPoint3D BasePoint { get; set; }
 
     /// <summary>
     /// Insersion offset from the default ECS
@@ -165,7 +164,7 @@ namespace Models.SteelService.Joints
       _Thread = string.Empty;
       _Steel = string.Empty;
       SteelStandard = string.Empty;
-      BasePoint = new Geometry.SSPoint3D();
+      BasePoint = new SSPoint3D();
       Offset = new Offset();
       BoltSteel = new BoltSteel();
     }
@@ -207,12 +206,12 @@ namespace Models.SteelService.Joints
         } else {
           ThreadLength = DELTA_FOR_THREAD;
         }
-        BasePoint = new Geometry.SSPoint3D();
+        BasePoint = new SSPoint3D();
         Offset = new Offset();
         Type = AnchorBoltType.StreightAnchorBolt;
       }
     }
-    public AnchorBolt( Geometry.SSPoint3D _basePoint, Offset _offset, string Description ) : this( Description ) {
+    public AnchorBolt( SSPoint3D _basePoint, Offset _offset, string Description ) : this( Description ) {
       if( _basePoint != null ) {
         BasePoint = _basePoint;
       }

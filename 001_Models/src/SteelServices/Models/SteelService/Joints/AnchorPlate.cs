@@ -1,5 +1,4 @@
 using System;
-using Models.Geometry;
 
 
 namespace Models.SteelService.Joints
@@ -56,12 +55,12 @@ namespace Models.SteelService.Joints
         BasePointOffset = _offset;
       }
     }
-    public AnchorPlate( Models.Geometry.SSPoint3D _insPoint, Offset _offset, double _b, double _tp, double _dZ,
+    public AnchorPlate( SSPoint3D _insPoint, Offset _offset, double _b, double _tp, double _dZ,
                         string _steel, double diamHole ) : this( _offset, _b, _tp, _dZ, _steel, diamHole ) {
       if( _insPoint != null ) {
         BasePoint = _insPoint;
       } else {
-        BasePoint = new Models.Geometry.SSPoint3D();
+        BasePoint = new SSPoint3D();
       }
     }
     #endregion

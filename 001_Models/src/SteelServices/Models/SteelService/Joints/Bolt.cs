@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using Models.Geometry;
 
 namespace Models.SteelService.Joints
 {
@@ -97,7 +96,7 @@ namespace Models.SteelService.Joints
     /// <summary>
     /// 3D point for bolt base point
     /// </summary>
-    public Geometry.SSPoint3D BasePoint { get; set; }
+    public SSPoint3D BasePoint { get; set; }
 
     /// <summary>
     /// Insersion offset from the default ECS
@@ -108,14 +107,14 @@ namespace Models.SteelService.Joints
     public Bolt() {
       BoltStandard = string.Empty;
       Size = string.Empty;
-      BasePoint = new Models.Geometry.SSPoint3D();
+      BasePoint = new SSPoint3D();
       this.BasePointOffset = new Offset();
       BoltSteel = new BoltSteel();
     }
     #endregion
     #region METHODS
 
-    public void UpdatePosition( Models.Geometry.SSPoint3D newBasePoint, Offset newOffset ) {
+    public void UpdatePosition( SSPoint3D newBasePoint, Offset newOffset ) {
       if( newBasePoint == null || newOffset == null ) {
         throw new System.ArgumentNullException();
       }

@@ -1,4 +1,3 @@
-using Models.Geometry;
 
 namespace Models.SteelService.Joints
 {

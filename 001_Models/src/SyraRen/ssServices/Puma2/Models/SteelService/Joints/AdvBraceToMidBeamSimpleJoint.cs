@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using SpatialUtils;
-using Models.SteelService.Materials;
 
 namespace Models.SteelService.Joints
 {
@@ -172,7 +171,7 @@ namespace Models.SteelService.Joints
            ISteelBoltsDesign __HoleDiameter = null, int _n2 = 2, int _n1 = 1)
             : base(_Factory, _ID)
         {
-            if (brace == null || brace?.TypeElement != TypeElement.Tube_)
+            if (brace == null || brace?.TypeElement != ElementType.SimpleBrace)
             {
                 throw new ArgumentNullException();
             }

@@ -1,0 +1,7 @@
+namespace Models.SteelService.Joints
+{
+    public enum CheckedDesignCode
+    {
+        DNV_ST_N001_2012
+    }
+}
