@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Models.Rules;
 using MongoDB.Bson;
 using MongoDB.Bson.Serialization;
 using MongoDB.Bson.Serialization.Serializers;
@@ -55,7 +56,7 @@ namespace Enterprise.Tests.Dal
                 Version = 3,
                 MasterVersionId = "master",
                 Units = new List<UnitDefinition> { Unit("1B", "Bedroom") },
-                Rooms = new List<Models.Rules.BaseMassingConstant> { new Models.Rules.BaseMassingConstant { Type = "Kitchen", Color = "#FFFFFF" } }
+                Rooms = new List<BaseMassingConstant> { new BaseMassingConstant { Type = "Kitchen", Color = "#FFFFFF" } }
             };
 
             var db = UnitsPresetDB.GetFromUnitsPreset(preset);
