@@ -2,8 +2,6 @@ using MathNet.Numerics.Optimization;
 using MathNet.Spatial.Euclidean;
 using Models.Architecture;
 using Models.Architecture.Common;
-using Models.Architecture.Instances;
-using Models.Architecture.Instances.Geometry;
 using Newtonsoft.Json;
 using SpatialUtils;
 using MathNet.Numerics.LinearAlgebra;

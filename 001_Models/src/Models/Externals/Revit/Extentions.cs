@@ -8,13 +8,11 @@ using System.Linq;
 using SpatialUtils;
 using Schema = System.Collections.Generic.List<System.Collections.Generic.List<string>>;
 using Models.Architecture;
-using Models.Externals.Revit.Mapping;
 using System.Windows;
 using MathNet.Spatial.Euclidean;
 
 namespace Models.Externals.Revit
 {
-    using static Revit.Utils;
 
     public static partial class Extentions
     {

@@ -1,16 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Extensions;
 using Models.Architecture;
 using Models.Architecture.Common;
-using Models.Architecture.Enumerators;
-using Models.Architecture.Interfaces;
 using MathNet.Spatial.Euclidean;
 using SpatialUtils;
 using MathNet.Spatial.Euclidean;
 using MathNet.Spatial.Units;
-using Models.Architecture.Common.Interfaces;
 
 namespace Models.Externals.Revit
 {

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using MathNet.Spatial.Euclidean;
 using System.Linq;
-using Models.Scenarios.UserManipulation;
 
 namespace Models.ReinforcementService
 {

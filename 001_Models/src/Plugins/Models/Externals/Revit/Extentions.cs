@@ -1,14 +1,11 @@
-using Algorithms;
 using Models.Architecture;
 using Models.Architecture.Common;
 using Models.Externals.Revit;
-using Models.MixuseBuilding;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.IO;
-using IO.Swagger.Model;
 using MathNet.Spatial.Euclidean;
 using SpatialUtils;
 

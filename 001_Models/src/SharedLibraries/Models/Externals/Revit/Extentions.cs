@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using MathNet.Spatial.Euclidean;
 using MathNet.Spatial.Units;
-using Models.Architecture.Building.Base;
 using Models.Architecture.Common;
 using SpatialUtils;
 using MathNet.Spatial.Euclidean;
@@ -220,12 +219,12 @@ namespace Models.Externals.Revit
         
         public static Point2D TransformPoint(Point2D point, CoordinateSystem translate, int rounding)
         {
-            var newPointVector = translate.Transform((Point3D)point);
+            var newPointVector = translate.Transform(new Point3D(point.X, point.Y, 0));
 
             return new Point2D(Math.Round(newPointVector.X, rounding), Math.Round(newPointVector.Y, rounding));
         }
 
-        public static List<Position> TransformListOfPoints(List<Position> points, CoordinateSystem translate, int rounding)
+        public static List<Position> TransformListOfPoints(this List<Position> points, CoordinateSystem translate, int rounding)
         {
             return points
                 .Select(p => new Point3D(Math.Round(p.X, rounding), Math.Round(p.Y, rounding), 0))
@@ -245,7 +244,7 @@ namespace Models.Externals.Revit
             return new Point2D(pos.X, pos.Y);
         }
         
-        public static Point2D ToPoint2D(Position pos, int rounding)
+        public static Point2D ToPoint2D(this Position pos, int rounding)
         {
             return new Point2D(Math.Round(pos.X, rounding), Math.Round(pos.Y, rounding));
         }
