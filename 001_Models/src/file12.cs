@@ -10,7 +10,7 @@ namespace Models.Scenarios.MEPData
         public int Version { get; set; } = 1;
 
         //For windows, doors, rebars, floor, walls and entire building
-        public Building Ids { get; set; }
+        public StructuralData.Building Ids { get; set; }
         //For windows, doors, rebars, floor, walls
         public Properties Properties { get; set; }
         //For windows, doors, rebars, floor

@@ -4,7 +4,7 @@ using Models.ReinforcementService;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Models.Construction;
+using Elevations = Models.Construction.Elevations;
 
 namespace Models.Building.Modular
 {

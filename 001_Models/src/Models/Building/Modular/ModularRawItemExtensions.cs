@@ -306,7 +306,7 @@ namespace Models.Building.Modular
                 {
                     var rawEdges = modularRawItem.GroupRanges[roomId].Select(p => modularRawItem.EdgeRanges[p]).ToList();
                     var isDisjoined = false;
-                    for (var i = 1; i < rawEdges.Count - 2; i++)
+                    for (var i = 1; i < rawEdges.Count - 1; i++)
                     {
                         var isDisjoined1 = CheckEdges(rawEdges[i - 1], rawEdges[i]);
                         var isDisjoined2 = CheckEdges(rawEdges[i], rawEdges[i + 1]);

@@ -38,7 +38,7 @@ namespace Models.Feasibility.Extensions
             decimal meanFloorGIA = GetMeanFloorPlateGIA(blockViewModel, curUnit);
             if (blockViewModel.AreasForm.MaxFloorPlateGIA.GetInUnits(curUnit) < meanFloorGIA)
             {
-                blockViewModel.AreasForm.MaxFloorPlateGIA = new Models.Area(meanFloorGIA, UnitsEnum.m2);
+                blockViewModel.AreasForm.MaxFloorPlateGIA = new Area(meanFloorGIA, UnitsEnum.m2);
             }
         }
         public static void PrintStatistic(this BlockViewModel blockViewModel,string type)
@@ -115,14 +115,14 @@ namespace Models.Feasibility.Extensions
             }
             
             Area NIAArea = blockViewModel.GetUnitsNIA(curUnit);
-            Models.Area CommercialGLAArea = blockViewModel.GetAmenityGIA(curUnit);
+            Area CommercialGLAArea = blockViewModel.GetAmenityGIA(curUnit);
 
             NIAArea.Add(CommercialGLAArea); 
             
-            Models.Area amenityArea = blockViewModel.GetGroundUpGIA(curUnit);
+            Area amenityArea = blockViewModel.GetGroundUpGIA(curUnit);
             NIAArea.Add(amenityArea); 
 
-            Models.Area circulationGIA = blockViewModel.GetCirculationGIA(curUnit);// we do not consider half of solid with circulation 
+            Area circulationGIA = blockViewModel.GetCirculationGIA(curUnit);// we do not consider half of solid with circulation 
 
             // so only CirculationGIA and NIAArea has effect on this calculations
 
@@ -329,7 +329,7 @@ namespace Models.Feasibility.Extensions
             {
                 blockViewModel.AreasForm = new AreasForm();
             }
-            Models.Area MaxFloorArea = new Area((decimal)contour.Area(),UnitsEnum.m2);
+            Area MaxFloorArea = new Area((decimal)contour.Area(),UnitsEnum.m2);
             if (blockViewModel.AreasForm.MaxFloorPlateGIA == null)
             {
                 blockViewModel.AreasForm.MaxFloorPlateGIA = MaxFloorArea;

@@ -1,4 +1,3 @@
-using Models.Core.Canvas;
 
 
 namespace Models.Scenarios.ArchitecturalData

@@ -1,5 +1,4 @@
 using Models.Scenarios.Cost;
-using Models.Scenarios.CostEstimate;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Converters;
 

@@ -3,9 +3,8 @@ using Models.Aggregate;
 using Models.Architecture;
 using Models.Architecture.Common;
 using Models.Building;
-using Models.Extensions.FloorPlan;
+using Segment = Models.Architecture.Common.Segment;
 using Models.FloorPlan;
-using Models.Mixused;
 using SpatialUtils;
 using System;
 using System.Collections.Generic;
@@ -290,46 +289,46 @@ namespace Models.MixuseBuilding.Extensions
 
         #region FloorPlan
 
-        public static Contour GetOuterContour(this FloorPlan floorPlan)
+        public static Contour GetOuterContour(this FloorPlanModel floorPlan)
         {
             return new Contour(floorPlan.RegularSegments.Concat(floorPlan.StreetSegments)
                 .Select(s => floorPlan.Segments[s])
                 .Select(s => floorPlan.MakeLine(s.Start, s.End)).ToList());
         }
 
-        public static List<Contour> GetBalconyContour(this FloorPlan floorPlan)
+        public static List<Contour> GetBalconyContour(this FloorPlanModel floorPlan)
         {
-            return floorPlan.Spaces.SelectMany(o => o.Rooms)
+            return floorPlan.Apartments.SelectMany(o => o.Rooms)
                 .Where(o => o.Type == PlacementType.Loggy).ToList()
                 .Select(r => new Contour(r.Contour.Select(s => floorPlan.Segments[s])
                 .Select(s => floorPlan.MakeLine(s.Start, s.End)).ToList())).ToList();
         }
 
-        public static bool HasOuterContour(this FloorPlan floorPlan)
+        public static bool HasOuterContour(this FloorPlanModel floorPlan)
         {
             return floorPlan.RegularSegments.Count > 0 || floorPlan.StreetSegments.Count > 0;
         }
 
-        private static Line2D MakeLine(this FloorPlan floorPlan, int startIndex, int endIndex)
+        private static Line2D MakeLine(this FloorPlanModel floorPlan, int startIndex, int endIndex)
         {
             var start = floorPlan.Points[startIndex];
             var end = floorPlan.Points[endIndex];
             return new Line2D(start.ToPoints2D(), end.ToPoints2D());
         }
 
-        public static Line2D MakeLine(this Segment segment, FloorPlan floorPlan)
+        public static Line2D MakeLine(this Models.FloorPlan.Segment segment, FloorPlanModel floorPlan)
         {
             var start = floorPlan.Points[segment.Start];
             var end = floorPlan.Points[segment.End];
             return new Line2D(start.ToPoints2D(), end.ToPoints2D());
         }
 
-        public static List<Line2D> GetStreetSegmentsByLines2D(this FloorPlan floorPlan)
+        public static List<Line2D> GetStreetSegmentsByLines2D(this FloorPlanModel floorPlan)
         {
             return floorPlan.StreetSegments.Select(s => floorPlan.Segments[s]).Select(s => MakeLine(floorPlan, s.Start, s.End)).ToList();
         }
 
-        public static List<Line2D> GetRegularSegmentsByLines2D(this FloorPlan floorPlan)
+        public static List<Line2D> GetRegularSegmentsByLines2D(this FloorPlanModel floorPlan)
         {
             return floorPlan.RegularSegments.Select(s => floorPlan.Segments[s]).Select(s => MakeLine(floorPlan, s.Start, s.End)).ToList();
         }

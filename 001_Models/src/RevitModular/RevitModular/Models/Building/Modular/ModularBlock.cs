@@ -1,7 +1,6 @@
 using MathNet.Spatial.Euclidean;
 using Models.Aggregate;
 using Models.FramePlan;
-using Models.ReinforcementService;
 using System;
 using System.Collections.Generic;
 using System.Linq;
