@@ -374,7 +374,7 @@ namespace Models.Building.Modular
             return res;
         }
 
-        public static List<SpatialUtils.Polygon> GenerateDifference(List<SpatialUtils.Polygon> bottomContours, List<SpatialUtils.Polygon> topContours, float minDist, float minAngle, bool isAdditionalyClean)
+        public static List<SpatialUtils.Polygon> GenerateDifference(this List<SpatialUtils.Polygon> bottomContours, List<SpatialUtils.Polygon> topContours, float minDist, float minAngle, bool isAdditionalyClean)
         {
             List<SpatialUtils.Polygon> result = new List<SpatialUtils.Polygon>();
 
