@@ -5,6 +5,7 @@ using MathNet.Spatial.Euclidean;
 using Models.Architecture.Common;
 using Models.Building.Modular;
 using SpatialUtils;
+using Level = Models.MixuseBuilding.Level;
 
 namespace Models.Externals.Revit
 {

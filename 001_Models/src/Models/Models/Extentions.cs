@@ -4,6 +4,7 @@ using Models.Architecture;
 using Models.Architecture.Common;
 using Newtonsoft.Json;
 using SpatialUtils;
+using Level = Models.MixuseBuilding.Level;
 using MathNet.Numerics.LinearAlgebra;
 using MathNet.Spatial.Euclidean;
 using System;
@@ -175,7 +176,7 @@ namespace Models.Externals.Revit
             {
                 Id = op.Id,
                 Name = op.AssetIdentity,
-                Position = new OpeningPosition
+                Position = new RelativePosition
                 {
                     X = op.CentRelatPos,
                     Y = op.Offset

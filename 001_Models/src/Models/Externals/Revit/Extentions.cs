@@ -6,6 +6,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using SpatialUtils;
+using Level = Models.MixuseBuilding.Level;
 using Schema = System.Collections.Generic.List<System.Collections.Generic.List<string>>;
 using Models.Architecture;
 using System.Windows;

@@ -122,7 +122,7 @@ namespace Models.Externals.Revit
             return ass;
         }
 
-        public static ElementDefinition GetBeamDefinition(string mark, Section section, Binding binding, Position StartPosition, Position EndPosition, Position YDirection) 
+        public static ElementDefinition GetBeamDefinition(string mark, ColumnSection section, Binding binding, Position StartPosition, Position EndPosition, Position YDirection) 
         {
             return new ElementDefinition
             {
@@ -167,7 +167,7 @@ namespace Models.Externals.Revit
                                       {
                                           Id = Rand.Next(),
                                           Name = oo.AssetIdentity,
-                                          Position = new OpeningPosition
+                                          Position = new RelativePosition
                                           {
                                               X = oldWallLine.HasValue ? UpdateOpeningPositions(oo.CentRelatPos, oldWallLine.Value, line) : oo.CentRelatPos,
                                               Y = oo.Offset
