@@ -2,10 +2,9 @@ using MathNet.Numerics.Optimization;
 using MathNet.Spatial.Euclidean;
 using Models.Architecture;
 using Models.Architecture.Common;
-using Models.Architecture.Instances;
-using Models.Architecture.Instances.Geometry;
 using Newtonsoft.Json;
 using SpatialUtils;
+using Level = Models.MixuseBuilding.Level;
 using MathNet.Numerics.LinearAlgebra;
 using MathNet.Spatial.Euclidean;
 using System;
@@ -177,7 +176,7 @@ namespace Models.Externals.Revit
             {
                 Id = op.Id,
                 Name = op.AssetIdentity,
-                Position = new OpeningPosition
+                Position = new RelativePosition
                 {
                     X = op.CentRelatPos,
                     Y = op.Offset

@@ -6,15 +6,14 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using SpatialUtils;
+using Level = Models.MixuseBuilding.Level;
 using Schema = System.Collections.Generic.List<System.Collections.Generic.List<string>>;
 using Models.Architecture;
-using Models.Externals.Revit.Mapping;
 using System.Windows;
 using MathNet.Spatial.Euclidean;
 
 namespace Models.Externals.Revit
 {
-    using static Revit.Utils;
 
     public static partial class Extentions
     {

@@ -1,14 +1,11 @@
-using Algorithms;
 using Models.Architecture;
 using Models.Architecture.Common;
 using Models.Externals.Revit;
-using Models.MixuseBuilding;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.IO;
-using IO.Swagger.Model;
 using MathNet.Spatial.Euclidean;
 using SpatialUtils;
 
@@ -125,7 +122,7 @@ namespace Models.Externals.Revit
             return ass;
         }
 
-        public static ElementDefinition GetBeamDefinition(string mark, Section section, Binding binding, Position StartPosition, Position EndPosition, Position YDirection) 
+        public static ElementDefinition GetBeamDefinition(string mark, ColumnSection section, Binding binding, Position StartPosition, Position EndPosition, Position YDirection) 
         {
             return new ElementDefinition
             {
@@ -170,7 +167,7 @@ namespace Models.Externals.Revit
                                       {
                                           Id = Rand.Next(),
                                           Name = oo.AssetIdentity,
-                                          Position = new OpeningPosition
+                                          Position = new RelativePosition
                                           {
                                               X = oldWallLine.HasValue ? UpdateOpeningPositions(oo.CentRelatPos, oldWallLine.Value, line) : oo.CentRelatPos,
                                               Y = oo.Offset
