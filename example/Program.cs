@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using MathNet.Spatial.Euclidean;
+using Models.Building.Modular;
 using SpatialUtils;
 using Dal = Platform.Nemesis.DAL.Models;
 
@@ -15,6 +16,19 @@ namespace Example
             var second = new Polygon(new Contour(Rectangle(2, 1, 6, 5)));
             var merged = first.MergeWith(second);
             Console.WriteLine($"S1 merged area: {merged.Area():F2} m2");
+
+            // M1: apartment division of a small modular block (1-, 2- and 3-bed spaces), as shares.
+            var spaceTypes = new[] { FloorSpaceType.OneBedApartment, FloorSpaceType.OneBedApartment, FloorSpaceType.TwoBedApartment, FloorSpaceType.ThreeBedApartment };
+            var modularBlock = new ModularBlock { Floors = new List<ModularFloorLayout>() };
+            for (var floor = 0; floor < 2; floor++)
+            {
+                var spaces = new List<FloorSpace>();
+                foreach (var type in spaceTypes)
+                    spaces.Add(new FloorSpace { Type = type, ModularIDs = new List<int>() });
+                modularBlock.Floors.Add(new ModularFloorLayout { Id = floor, Spaces = spaces });
+            }
+            foreach (var apartment in modularBlock.GetAppDivision().Apartments)
+                Console.WriteLine($"M1 {apartment.Type}: {apartment.Probability:P0} of apartments, {apartment.PodNums} pods");
 
             // D1: migrate a small option (one building, one block, two floors of 3 m) to levels.
             var block = new Dal.Block
