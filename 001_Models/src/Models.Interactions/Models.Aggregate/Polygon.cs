@@ -28,15 +28,7 @@ namespace Models.Aggregate
                 return 0;
             }
 
-            double sum = 0;
-            for (int i = 0; i < Nodes.Count; i++)
-            {
-                var cur = Nodes[i];
-                var next = Nodes[(i + 1) % Nodes.Count];
-                sum += cur.X * next.Y - next.X * cur.Y;
-            }
-
-            return Math.Abs(sum) / 2;
+            return Math.Abs(Utils.CalcaulateGeomCharac(Nodes.Select(o => o.ToPoints2D()).ToList()).Area);
         }
 
         /// <summary>
