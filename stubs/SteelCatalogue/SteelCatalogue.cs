@@ -47,7 +47,7 @@ namespace SteelCatalogue
                 SectionType = new SectionType(code, row.TypeStr),
                 h = row.h * MM,
                 b = row.b * MM,
-                t = row.TypeStr == "RHS" ? row.tw * MM : 0,
+                t = row.TypeStr == "ROLLED-I" ? 0 : row.tw * MM,
                 tw = row.tw * MM,
                 tf = row.tf * MM,
                 r = row.r * MM,

@@ -640,7 +640,7 @@ namespace SpatialUtils
             else
                 eps = _eps;
             double floor = Math.Floor(e / v);
-            return Math.Round(e % v < eps * v ? floor * v : (floor + 1.0) * v, rounding);
+            return Math.Round(e - floor * v < eps * v ? floor * v : (floor + 1.0) * v, rounding);
         }
 
 

@@ -143,6 +143,8 @@ namespace Enterprise.Tests.SpatialUtils
         {
             Assert.Equal(150.0, Utils.MyRound(141.0, 50.0, 0.01, 2));
             Assert.Equal(100.0, Utils.MyRound(100.2, 50.0, 0.01, 2));
+            Assert.Equal(0.06, Utils.MyRound(0.06, 0.01, 0, 3));
+            Assert.Equal(0.12, Utils.MyRound(0.12, 0.01, 0, 3));
 
             Assert.True(Utils.GetLineIntersection(0, 0, 2, 2, 0, 2, 2, 0, out var x, out var y));
             Assert.Equal((1.0, 1.0), (x, y));

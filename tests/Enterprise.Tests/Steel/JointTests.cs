@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using Models.Architecture.Common;
 using Models.SteelService;
 using Models.SteelService.Joints;
 using Xunit;
@@ -9,6 +10,15 @@ namespace Enterprise.Tests.Steel
 {
     public class JointTests
     {
+        // the larger of the loads on the two edges of a gusset held on both, as AdvBraceToColumnSimpleJoint gives it
+        private static double TwoEdgeNEdMax(double NEd, double K, double tetta, double alfa0, double betta)
+        {
+            double ny = NEd * Math.Cos(tetta * Math.PI / 180), nz = NEd * Math.Sin(tetta * Math.PI / 180);
+            double r = alfa0 / (alfa0 + 2 * betta);
+            return Math.Max(Math.Sqrt(Math.Pow(nz * (1 - r), 2) / K / K + Math.Pow(ny * (1 - r), 2)) / (2 * betta),
+                Math.Sqrt(Math.Pow(ny * r, 2) / K / K + Math.Pow(nz * r, 2)) / alfa0);
+        }
+
         private static Bolt M16()
             => new Bolt { Size = "M16", Length = 0.045, BoltStandard = "EN_ISO4014", BoltSteel = new BoltSteel("EN1993-1-8", "8.8", 800e6, 640e6) };
 
@@ -76,6 +86,10 @@ namespace Enterprise.Tests.Steel
             Assert.Equal(DesignStatus.NonDesigned, more.Status);
             Assert.Equal((4, 0.29), (more.n1, more.hp));
             Assert.Equal(4, more.Bolts.Count);
+
+            var twoColumns = new AdvBeamToBeamSimpleJoint(joint, sec, prim, ReCreationType.IncN2ToTwo);
+            Assert.Equal((2, 0.06, 0.16), (twoColumns.n2, twoColumns.p2, twoColumns.bp));
+            Assert.Equal(new[] { -0.03, 0.03 }, twoColumns.GetBoltPositions().Select(b => Math.Round(b.lp.X, 6)).Distinct());
         }
 
         [Fact]
@@ -108,6 +122,10 @@ namespace Enterprise.Tests.Steel
             Assert.Equal(2, joint.Bolts.Count);
             Assert.Equal(0.33, joint.l1, 6);
 
+            var steep = new AdvBraceToEndBeamSimpleJoint(Catalogue, 4, Brace(5, 2, new SSPoint3D(0, 0, 4), 8, new SSPoint3D(2, 0, 0)), beam, column, 0, BoltsDesign);
+            Assert.False(steep.oneEdgeSupport);
+            Assert.Equal(TwoEdgeNEdMax(100e3, 1.5, steep.tetta, steep.alfa0, steep.betta), steep.CalculateNEdMax(100e3, 1.5), 6);
+
             Element loose = Beam();
             Assert.Throws<ArgumentNullException>(() => new AdvBraceToEndBeamSimpleJoint(Catalogue, 3, brace, loose, column, 0, BoltsDesign));
         }
@@ -122,6 +140,8 @@ namespace Enterprise.Tests.Steel
             Assert.Equal(2, joint.Bolts.Count);
             Assert.Equal(0.28, joint.l1, 6);
             Assert.Equal(5, joint.GussetPlate.Corners.Count);
+            Assert.False(joint.oneEdgeSupport);
+            Assert.Equal(TwoEdgeNEdMax(100e3, 1.5, joint.tetta, joint.alfa0, joint.betta), joint.CalculateNEdMax(100e3, 1.5), 6);
         }
 
         [Fact]
@@ -147,6 +167,7 @@ namespace Enterprise.Tests.Steel
             Assert.Equal(16, joint.FlangeBoltSets.Count);
             Assert.Equal(4, joint.WebBoltSets.Count);
             Assert.Equal((0.4, 0.01), (joint.flangePl_h, joint.flangePl_t));
+            Assert.Equal(0.16, joint.webPl_b, 6);
             Assert.Equal("M20x55-8.8|EN_ISO4014+EN1993-1-8", joint.FlangeBoltSets[0]._Bolt.GetDescription());
             Assert.Equal("M20x50-8.8|EN_ISO4014+EN1993-1-8", joint.WebBoltSets[0]._Bolt.GetDescription());
 
@@ -154,6 +175,30 @@ namespace Enterprise.Tests.Steel
             Assert.All(joint.BoltSets, b => Assert.Equal("M16", b._Bolt.Size));
             joint.UpdatePlatesFlangeSplices(0.012);
             Assert.All(joint.FlangeSplices, p => Assert.Equal(0.012, p.Tp, 6));
+        }
+
+        [Fact]
+        public void SpliceOfDeeperBottomColumnTakesEndPlateAndPackings()
+        {
+            Element bot = Column(section: "UC305x305x118", standard: "UC_EN10365"), top = Column(9, 2, 13, 4);
+            var joint = new AdvColumnSpliceBearingJoint(Catalogue, 1, bot, top, 1, BoltsDesign);
+
+            Assert.Equal(DesignStatus.NonDesigned, joint.Status);
+            Assert.True(joint.UsingEndPlate);
+            Assert.Equal((0.019, -0.019), (joint.endPl_t, bot.dX[1]));
+            Assert.True(joint.UsingFlangePackings);
+            Assert.Equal(2, joint.FlangePackingPlates.Count);
+
+            // each plate is exported from the face GetGeometry gives, through its thickness, and not beyond it
+            Assert.All(joint.PlatesExport(), p =>
+            {
+                var def = p.GenerateSteelElementDefinition(new DefinitionLocation(), 1);
+                double nx = def.EndPosition.X - def.StartPosition.X, ny = def.EndPosition.Y - def.StartPosition.Y, nz = def.EndPosition.Z - def.StartPosition.Z;
+                Assert.Equal(p.Tp, Math.Sqrt(nx * nx + ny * ny + nz * nz), 5);
+                Assert.All(p.GetGeometry(), g => Assert.Equal(0, ((g.X - def.EndPosition.X) * nx + (g.Y - def.EndPosition.Y) * ny + (g.Z - def.EndPosition.Z) * nz) / p.Tp, 4));
+            });
+            var endPlate = joint.EndPlates[0].GenerateSteelElementDefinition(new DefinitionLocation(), 1);
+            Assert.Equal((3.981, 4.0), (Math.Round(endPlate.StartPosition.Z, 4), Math.Round(endPlate.EndPosition.Z, 4)));
         }
 
         [Fact]

@@ -97,8 +97,8 @@ namespace Enterprise.Tests.Steel
             var definition = plate.GenerateSteelElementDefinition(new DefinitionLocation { Block = 1, Level = 2 }, 7);
 
             Assert.Equal((7, 2), (definition.Id, definition.Location.Level));
-            Assert.Equal((1f, 2f, 2.99f), (definition.StartPosition.X, definition.StartPosition.Y, definition.StartPosition.Z));
-            Assert.Equal(3.0f, definition.EndPosition.Z, 5);
+            Assert.Equal((1f, 2f, 3f), (definition.StartPosition.X, definition.StartPosition.Y, definition.StartPosition.Z));
+            Assert.Equal(3.01f, definition.EndPosition.Z, 5);
             Assert.Equal(1f, definition.YDirection.Y);
             ProfileShape shape = Assert.Single(definition.Section.Shapes);
             Assert.Equal(new[] { false, false, true, false, false, false }, shape.Outer.Segments.Select(s => s is SegmentArc));
@@ -252,6 +252,8 @@ namespace Enterprise.Tests.Steel
             Assert.Equal((7.0, 12.0, 1.8, 3.6, 0.2), (second.SpanLimits.LMin, second.SpanLimits.LMax, second.StepLimits.BMin, second.StepLimits.BMax, second.StepLimits.DB));
             Assert.Equal(80.0, rules.ElementData[0].Profile.LambdaLim);
             Assert.Equal((LoadType.Life, 5000.0), (rules.LoadData[0].Type, rules.LoadData[0].QEd));
+            Assert.All(rules.ElementData, e => Assert.Equal(e.Profile.SecName,
+                ProfileSection.CreateProfileSection(e.Profile.SecStandard, e.Profile.SecName, Catalogue).Name));
         }
     }
 }

@@ -448,6 +448,7 @@ namespace Models.SteelService.Joints
                 double Nz2 = Nz;
                 NyBOL20 = Ny;
                 double S3_20 = Math.Sqrt(Nz2 * Nz2 / (K * K) + NyBOL20 * NyBOL20) / (2 * betta);
+                ret = S3_20;
             }
             else
             {
@@ -459,6 +460,7 @@ namespace Models.SteelService.Joints
                 NyBOL20 = Ny - Nyfar;
                 double S3_20 = Math.Sqrt(Nxfar * Nxfar / (K * K) + NyBOL20 * NyBOL20) / (2 * betta);
                 double S3_20_1 = Math.Sqrt(Nyfar * Nyfar / (K * K) + Nx * Nx) / (alfa0);
+                ret = Math.Max(S3_20, S3_20_1);
             }
             return ret;
         }

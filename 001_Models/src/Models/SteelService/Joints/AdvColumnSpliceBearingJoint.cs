@@ -1121,8 +1121,8 @@ namespace Models.SteelService.Joints
                         if (FlangePackingPlates == null)
                         {
                             FlangePackingPlates = new List<SplicePlate>();
-                            UsingFlangePackings = true;
                         }
+                        UsingFlangePackings = true;
 
                         new_InsertionPointOffset = new Offset(0, 0, 0, -90, -90, 0);
                         new_IP = InsertionPointOffset.ShallowCopy();
@@ -1164,8 +1164,8 @@ namespace Models.SteelService.Joints
                         if (FlangePackingPlates == null)
                         {
                             FlangePackingPlates = new List<SplicePlate>();
-                            UsingFlangePackings = true;
                         }
+                        UsingFlangePackings = true;
 
                         new_InsertionPointOffset = new Offset(0, 0, 0, 90, 90, 0);
                         new_IP = InsertionPointOffset.ShallowCopy();

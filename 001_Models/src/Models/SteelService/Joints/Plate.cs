@@ -117,10 +117,10 @@ namespace Models.SteelService.Joints
                 Offset bOffset = BasePointOffset;
 
                 // do steel plate positioning
-                double multiplier = 0.0;
+                double multiplier = 1.0;
                 if (Binding == PlateBinding.Bottom)
                 {
-                    multiplier = 1.0;
+                    multiplier = 0.0;
                 }
                 else if (Binding == PlateBinding.Middle)
                 {

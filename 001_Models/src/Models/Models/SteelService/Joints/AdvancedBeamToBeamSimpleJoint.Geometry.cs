@@ -180,7 +180,7 @@ namespace Models.SteelService.Joints
 
                 e2b = OldJoint.e2b;
                 e2 = OldJoint.e2;
-                p2 = OldJoint.p2;
+                p2 = reCreationType == ReCreationType.IncN2ToTwo ? 3 * d : OldJoint.p2;
                 bp = gh + e2b + (n2 - 1) * p2 + e2;
                 tp = OldJoint.tp;
 

@@ -688,7 +688,7 @@ namespace Models.SteelService.Joints
                 tau = tetaI;
                 sigma1 = tauI;
                 ni = Math.Sqrt((sigma1 * sigma1) / K / K + tau * tau)/(2*this.betta);
-                return temp;
+                return ni;
             }
             else
             {
@@ -703,7 +703,7 @@ namespace Models.SteelService.Joints
 
                 ni = Math.Sqrt((L2 * L2) / K / K + sigma2 * sigma2) / (2 * this.betta);
                 double L3 = Math.Sqrt((tau * tau) / K / K + sigma1 * sigma1) / this.alfa0; // тоже через несущую способность бетона проверяем
-                return temp;
+                return Math.Max(ni, L3);
             }
         }
 
