@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using MathNet.Spatial.Euclidean;
-using MathNet.Spatial.Euclidean;
 using UnitVector3D = MathNet.Spatial.Euclidean.UnitVector3D;
 using Line3D = MathNet.Spatial.Euclidean.Line3D;
 using Point3D = MathNet.Spatial.Euclidean.Point3D;

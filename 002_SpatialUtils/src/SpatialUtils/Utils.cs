@@ -1192,7 +1192,7 @@ namespace SpatialUtils
         }
 
         public static (bool marked, Line2D rawLine, List<Line2D> Item3) CutOrSplitOrSwallowByNotParallel(
-            this Line2D cutter, Line2D rawLine, Angle angleEps, double eps)
+            Line2D cutter, Line2D rawLine, Angle angleEps, double eps)
         {
             if (!rawLine.IsParallelTo(cutter, angleEps))
             {

@@ -67,6 +67,22 @@ namespace Enterprise.Tests.Dal
         }
 
         [Fact]
+        public void PresetAndUnitCopiesShareNoPart()
+        {
+            var db = UnitsPresetDB.GetFromUnitsPreset(new UnitsPreset { Uuid = Guid.NewGuid(), Units = new List<UnitDefinition> { Unit("1B", "Bedroom") } });
+            db.DeepCopy().SolverConfig.LinearGraphThreshold = 0.9f;
+            Assert.Equal(0.45f, db.SolverConfig.LinearGraphThreshold);
+
+            var wall = new UnitWallDef2 { Orientation = new Point3DDB { X = 1 } };
+            wall.DeepCopy().Orientation.X = 2;
+            Assert.Equal(1.0, wall.Orientation.X);
+
+            var body = new ManifoldUnitBody { WetWallInd = new List<int> { 1 } };
+            body.DeepCopy().WetWallInd.Add(2);
+            Assert.Single(body.WetWallInd);
+        }
+
+        [Fact]
         public void UserDataIsKeptAsJson()
         {
             var obj = new UserDataObject { UserData = new Dictionary<string, object> { ["floors"] = 3, ["name"] = "A" } };

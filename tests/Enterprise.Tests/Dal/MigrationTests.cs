@@ -50,6 +50,17 @@ namespace Enterprise.Tests.Dal
         }
 
         [Fact]
+        public void BlocksOfOneHeightShareTheirRoofLevel()
+        {
+            var blocks = new List<Block> { Documents.OldBuilding().Blocks[0], Documents.OldBuilding().Blocks[0] };
+
+            var levels = MigrationyConverter.GenerateLevels(blocks, 0.001);
+
+            Assert.Equal(new[] { 0.0, 3.0, 6.0 }, levels.Select(l => l.Elevation));
+            Assert.Equal(new[] { 0, 1, 2 }, levels.Select(l => l.Id));
+        }
+
+        [Fact]
         public void ContainersWithUnknownBlockOrLayoutAreDropped()
         {
             var building = Documents.OldBuilding();

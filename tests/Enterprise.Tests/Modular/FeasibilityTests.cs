@@ -61,5 +61,27 @@ namespace Enterprise.Tests.Modular
             Assert.Equal(400 + 400 * 0.45 / 0.55, (double)total, 3);
             Assert.Throws<ArgumentNullException>(() => BlockViewModelExtension.GetTotalArea(new BlockViewModel(), UnitsEnum.m2));
         }
+
+        [Fact]
+        public void CommercialSpaceTakesEfficiencyOncePerFloor()
+        {
+            Layout Floor() => new Layout
+            {
+                Contour = Rect(0, 0, 20, 10),
+                Spaces = new List<SpaceArea> { Space(ContourCategory.Apartment, 1, 0, 5, ApartmentType.Studio), Space(ContourCategory.Commercial, 5, 5, 19.4) }
+            };
+            var request = new BlockViewModel
+            {
+                Name = "A",
+                BlockForm = new BlockForm { FloorToCeilingHeight = new Length(2.7m, UnitsEnum.m), FloorToFloorHeight = new Length(3.1m, UnitsEnum.m) },
+                AreasForm = new AreasForm { CommercialAreas = new CommercialAreas { Areas = new List<CommercialArea> { new CommercialArea { Id = 5, Name = "Shop" } }, Efficiency = 0.8f } }
+            };
+
+            var block = new BlockLayoutsModel { Layouts = new List<Layout> { Floor(), Floor() } }.GenerateBlockViewModel(4, request);
+
+            CommercialArea shop = block.AreasForm.CommercialAreas.Areas.Single();
+            Assert.Equal(("Shop", true), (shop.Name, shop.Splitable));
+            Assert.Equal(2 * 144 * 0.8, (double)shop.Area.GetInUnits(UnitsEnum.m2), 3);
+        }
     }
 }

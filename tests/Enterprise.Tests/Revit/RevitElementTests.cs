@@ -5,6 +5,7 @@ using MathNet.Spatial.Euclidean;
 using Models.Architecture;
 using Models.Architecture.Common;
 using Models.Externals.Revit;
+using Newtonsoft.Json;
 using Xunit;
 
 namespace Enterprise.Tests.Revit
@@ -99,7 +100,8 @@ namespace Enterprise.Tests.Revit
                 new UnitItem { Uuid = body, Definition = new UnitBodyDefRevit { Walls = new List<UnitWallDef2Revit> { Wall(UnitWallDefRevitBase.UnitWall, 4) } } },
                 new UnitItem { Uuid = noBody, Polygon = RevitMassingTests.Rectangle(0, 0, 4, 2, 0) },
             };
-            var building = new BuildingDefinition { Blocks = new List<BlockDefinition> { new BlockDefinition { Floors = new List<FloorDefinition> { new FloorDefinition { Units = refs }, new FloorDefinition { Units = refs } } } } };
+            var building = new BuildingDefinition { Blocks = new List<BlockDefinition> { new BlockDefinition { Floors = new List<FloorDefinition> { new FloorDefinition { Units = refs }, new FloorDefinition { Units = refs },
+                JsonConvert.DeserializeObject<FloorDefinition>("{\"Name\": \"Roof\", \"IsRoof\": true}") } } } };
 
             var found = Extentions.GetUnitsByBuilding(building, units);
             Assert.Equal(new[] { body, noBody }, found.Select(o => o.Uuid));

@@ -6,7 +6,6 @@ using Newtonsoft.Json;
 using SpatialUtils;
 using Level = Models.MixuseBuilding.Level;
 using MathNet.Numerics.LinearAlgebra;
-using MathNet.Spatial.Euclidean;
 using System;
 using System.Collections.Generic;
 using System.Linq;

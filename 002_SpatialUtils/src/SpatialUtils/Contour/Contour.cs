@@ -3,7 +3,6 @@ using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using MathNet.Spatial.Euclidean;
 using MathNet.Spatial.Units;
 using Polygon2D = MathNet.Spatial.Euclidean.Polygon2D;
 

@@ -206,7 +206,7 @@ namespace Platform.Nemesis.DAL.Models
                 IsExternalAngle = IsExternalAngle,
                 IsLinear = IsLinear,
                 IsEnd = IsEnd,
-                WetWallInd = WetWallInd
+                WetWallInd = WetWallInd?.Select(o => o).ToList()
             };
             return copy;
         }
@@ -352,7 +352,7 @@ namespace Platform.Nemesis.DAL.Models
                 BaseOffset = BaseOffset,
                 UserHeight = UserHeight,
                 IsWetWall = IsWetWall,
-                Orientation = Orientation
+                Orientation = Orientation?.DeepCopy()
             };
             return copy;
         }

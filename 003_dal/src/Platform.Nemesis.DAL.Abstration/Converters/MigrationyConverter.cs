@@ -89,7 +89,7 @@ namespace Platform.Nemesis.Application.Converters
                 Id = -1,
                 Identity = Level.GetLevelName(fl.Item2.Position.Z + fl.Item1.Position.Z + fl.Item2.GetHeight()),
                 Elevation = fl.Item2.Position.Z + fl.Item1.Position.Z + fl.Item2.GetHeight()
-            }).Where(o => res.Where(el => Utils.Equals(o.Elevation, el.Elevation, eps)).Count() == 0).ToList();
+            }).Where(o => res.Where(el => Utils.Equals(o.Elevation, el.Elevation, eps)).Count() == 0).MyDistinctBy(o => o.Identity).ToList();
             res.AddRange(levels);
             res = res.OrderBy(o => o.Elevation).Select((o, ind) => { o.Id = ind; return o; }).ToList();
             return res;

@@ -10,7 +10,6 @@ using Level = Models.MixuseBuilding.Level;
 using Schema = System.Collections.Generic.List<System.Collections.Generic.List<string>>;
 using Models.Architecture;
 using System.Windows;
-using MathNet.Spatial.Euclidean;
 
 namespace Models.Externals.Revit
 {

@@ -5,7 +5,6 @@ using Models.Architecture;
 using Models.Architecture.Common;
 using MathNet.Spatial.Euclidean;
 using SpatialUtils;
-using MathNet.Spatial.Euclidean;
 using MathNet.Spatial.Units;
 
 namespace Models.Externals.Revit

@@ -2,7 +2,6 @@ using MathNet.Spatial.Euclidean;
 using MathNet.Spatial.Units;
 using Models.Architecture;
 using Models.Architecture.Common;
-using MathNet.Spatial.Euclidean;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;

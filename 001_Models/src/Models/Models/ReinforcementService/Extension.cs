@@ -1,8 +1,6 @@
 using System;
 using System.Linq;
 using MathNet.Spatial.Euclidean;
-using MathNet.Spatial.Euclidean;
-using MathNet.Spatial.Euclidean;
 
 namespace Models.ReinforcementService
 {

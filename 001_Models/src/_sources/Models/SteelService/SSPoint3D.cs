@@ -1,7 +1,6 @@
 using System;
 using MathNet.Spatial.Euclidean;
 using MnLinearAlgebra = MathNet.Numerics.LinearAlgebra;
-using MathNet.Spatial.Euclidean;
 using ModelsConstants = Models.GeneralConstants.Constants;
 using MnConstants = MathNet.Numerics.Constants;
 using MnAlgVector = MathNet.Numerics.LinearAlgebra.Vector<double>;

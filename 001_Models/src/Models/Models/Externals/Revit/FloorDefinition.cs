@@ -23,7 +23,7 @@ namespace Models.Externals.Revit
 
         public GenericObjectRevit LayoutCS { get; set; }
 
-        public List<UnitRef> Units { get; set; }
+        public List<UnitRef> Units { get; set; } = new List<UnitRef>();
 
         public bool IsRoof { get; set; }
 

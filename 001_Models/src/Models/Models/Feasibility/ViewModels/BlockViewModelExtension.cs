@@ -414,8 +414,8 @@ namespace Models.Feasibility.Extensions
             {
                 commercialArea.Splitable = true;
             }
-            decimal area = (decimal)space.Contour.Area() + commercialArea.Area.GetInUnits(UnitsEnum.m2);
-            area *= (decimal)blockViewModel.AreasForm.CommercialAreas.Efficiency;
+            decimal area = (decimal)space.Contour.Area() * (decimal)blockViewModel.AreasForm.CommercialAreas.Efficiency;
+            area += commercialArea.Area.GetInUnits(UnitsEnum.m2);
             commercialArea.Area = new Area(area,UnitsEnum.m2);//GLA
             return blockViewModel;
         }

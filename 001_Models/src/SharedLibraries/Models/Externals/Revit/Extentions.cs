@@ -5,7 +5,6 @@ using MathNet.Spatial.Euclidean;
 using MathNet.Spatial.Units;
 using Models.Architecture.Common;
 using SpatialUtils;
-using MathNet.Spatial.Euclidean;
 
 namespace Models.Externals.Revit
 {

@@ -124,7 +124,7 @@ namespace Platform.Nemesis.DAL.Models
                 MasterVersionId = MasterVersionId,
                 Rooms = Rooms?.Select(l => l.DeepCopy()).ToList() ?? new List<BaseMassingConstant>(),
                 Archived = Archived,
-                SolverConfig = SolverConfig,
+                SolverConfig = SolverConfig?.DeepCopy(),
                 RevitAssetLink = RevitAssetLink,
                 UniqueRevitFileId = UniqueRevitFileId
             };
