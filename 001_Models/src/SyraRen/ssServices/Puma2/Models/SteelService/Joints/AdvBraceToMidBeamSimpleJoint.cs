@@ -676,7 +676,6 @@ namespace Models.SteelService.Joints
 
         public double CalculateNEdMax(double NEd, double K)
         {
-            double temp = 0;
             double ni;  // проверяем по сложному НДС
             double sigma1=0;     // только в случае наличия фасонок перекрывающих стенку
             double sigma2 = 0;     // предельное по Мизесу контактное напряжение
