@@ -9,8 +9,16 @@ namespace Models.SteelService.Joints
         private double _b;
         private double _h;
 
-        public TeePlate() =>
+        public TeePlate()
+        {
             Binding = PlateBinding.Middle;
+
+            for (var i = 0; i < 4; i++)
+            {
+                var corner = new Corner();
+                Corners.Add(corner);
+            }
+        }
 
         public TeePlate(double _b, double _h, double _tp, double _dZ, string _steel)
         {
