@@ -100,6 +100,13 @@ namespace Enterprise.Tests.Revit
 
             var roofLevel = building.Levels.Last();
             Assert.Equal(("Roof level 6", 6.0, -1), (roofLevel.Identity, roofLevel.Elevation, roofLevel.Id));
+            var twin = new BuildingDefinition
+            {
+                Levels = new List<Level>(),
+                Blocks = new List<BlockDefinition> { new BlockDefinition { Floors = new List<FloorDefinition> { Floor(0, 0, 5) } }, new BlockDefinition { Id = 1, Floors = new List<FloorDefinition> { Floor(1, 0, 8) } } },
+            };
+            Extentions.GenerateFloorLevels(new MassingDefinition { Buildings = new List<BuildingDefinition> { twin } }, 0.001);
+            Assert.Equal(3.0, Assert.Single(twin.Levels).Elevation); // blocks topped at one elevation share one roof level
 
             Assert.Equal(new[] { 0, 1, 2, 3 }, block.Floors.Select(o => o.Id));
             var lowRoof = block.Floors[2];

@@ -93,7 +93,11 @@ namespace Models.Externals.Revit
                     return existsLevels.Count() == 0;
                 }).ToList();   
                        
-                buildingDefinition.Levels.AddRange(levels);
+                foreach (var level in levels)
+                {
+                    if (!buildingDefinition.Levels.Any(el => level.Elevation.Equals(el.Elevation, eps)))
+                        buildingDefinition.Levels.Add(level);
+                }
             }
             return massingDef;
         }
