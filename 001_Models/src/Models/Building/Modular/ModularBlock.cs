@@ -95,6 +95,7 @@ namespace Models.Building.Modular
                 ParapetHeight = modularBlock.ParapetHeight,
                 FirstLevelOffset = modularBlock.FirstLevelOffset,
                 Assemblies = modularBlock.Assemblies,
+                RoofElementsOff = modularBlock.RoofElementsOff,
             };
         }
     }
