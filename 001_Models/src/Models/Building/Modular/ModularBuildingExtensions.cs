@@ -209,7 +209,7 @@ namespace Models.Building.Modular
                 ModularRawLayout basementLayout = ProduceBasementLayout(curModularBlock.Layouts.First(o => o.Id == firstFLToRevit.LayoutId), curModularBlock.Layouts.Max(o => o.Id) + 1);
                 curModularBlock.Layouts.Add(basementLayout);
 
-                ModularRawLayout groundLayout = ProduceGroundLayout(curModularBlock.Layouts.First(o => o.Id == firstFLToRevit.LayoutId), curModularBlock.Layouts.Max(o => o.Id) + 1);
+                ModularRawLayout groundLayout = ProduceGroundLayout(curModularBlock.Layouts.First(o => o.Id == firstFLToRevit.LayoutId), curModularBlock.Layouts.Max(o => Math.Abs(o.Id)) + 1);
                 curModularBlock.Layouts.Add(groundLayout);
 
                 curModularBlock.Floors.Insert(0, GetRegularFloor(firstFLToRevit, curBlockStructure, basementLayout.Id, 1, ref nextFloorIndex, FloorLayoutType.GroundLayout, curModularBlock.GroundLevelHeight));
@@ -239,14 +239,7 @@ namespace Models.Building.Modular
         private static ModularRawLayout ProduceGroundLayout(ModularRawLayout modularRawLayout, int nextLayoutId)
         {
             ModularRawLayout layout = modularRawLayout.DeepCopy();
-            if (layout.Id != 0)
-            {
-                layout.Id = -layout.Id;
-            }
-            else
-            {
-                layout.Id = -nextLayoutId;
-            }
+            layout.Id = -nextLayoutId;
             return layout;
         }
 
@@ -366,6 +359,10 @@ namespace Models.Building.Modular
                                     GenerateParapetPaths(curBlock.Floors[floorCounter - 1].Contour, curFloor);
                                 }
                             }
+                            else
+                            {
+                                curFloor.Roofs = new List<RoofArea>();
+                            }
                         }
                     }
                 }
@@ -385,12 +382,12 @@ namespace Models.Building.Modular
                     var resultDifference = curRoof.DifferenceWith(topContours);
                     var roofs = resultDifference
                         .Where(rl => rl.Area() > 1 && rl.Area() / rl.Perimeter() > 0.01).ToList();
-                    List<SpatialUtils.Polygon> extraCleanedPolygons = resultDifference;
+                    List<SpatialUtils.Polygon> extraCleanedPolygons = roofs;
                     if (isAdditionalyClean)
                     {
                         try
                         {
-                            extraCleanedPolygons = resultDifference.Select(o => o.OffsetBy(-minDist))
+                            extraCleanedPolygons = roofs.Select(o => o.OffsetBy(-minDist))
                          .SelectMany(o => o)
                          .Select(o => o.OffsetBy(minDist))
                          .SelectMany(o => o)
@@ -398,7 +395,7 @@ namespace Models.Building.Modular
                         }
                         catch (Exception e)
                         {
-                            extraCleanedPolygons = resultDifference;
+                            extraCleanedPolygons = roofs;
                             Console.WriteLine("GenerateDifference failed to additionaly clean polygons: " + e.Message);
                         }
                     }
