@@ -118,7 +118,8 @@ namespace Models.Building.Modular
                 Walls = Walls?.Select(o => o.DeepCopy()).ToList(),
                 Slabs = Slabs?.Select(o => o.DeepCopy()).ToList(),
                 Columns = Columns?.Select(o => o.DeepCopy()).ToList(),
-                Stairs = Stairs?.Select(o => o.DeepCopy()).ToList()
+                Stairs = Stairs?.Select(o => o.DeepCopy()).ToList(),
+                Elevations = Elevations
             };
             return deepCopy;
         }
