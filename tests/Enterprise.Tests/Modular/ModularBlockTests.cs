@@ -152,6 +152,7 @@ namespace Enterprise.Tests.Modular
             Assert.Equal(new[] { RoomType.Kernel, RoomType.KernelEntry }, walls.Values);
             Assert.Equal(new[] { 0.0, 2.0, 2.0, 0.0 }, walls.Keys.First().Select(p => p.X));
             Assert.Equal(new[] { new Point(2, 2), new Point(0, 2) }, walls.Keys.Last());
+            Assert.Empty(RawItem(points, edges, new List<List<int>> { new List<int> { 1 } }, new List<string> { "Door" }).GetWalls());
 
             var copy = item.CreateItem();
             copy.PointRanges[0].X = 9;

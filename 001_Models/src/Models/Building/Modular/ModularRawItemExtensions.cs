@@ -298,10 +298,9 @@ namespace Models.Building.Modular
             var roomGroupIds = modularRawItem.GetGroupIdsByType(type);
             var doorGroupIds = doorTypeArr.Select(s => modularRawItem.GetGroupIdsByType(s)).SelectMany(o => o).Distinct().Select(o => modularRawItem.GroupRanges[o]).SelectMany(o => o).ToList();
             var doorEdges = doorGroupIds.Select(o => modularRawItem.EdgeRanges[o]).Distinct().ToList();
-            Dictionary<List<Point>, RoomType> res = null;
+            Dictionary<List<Point>, RoomType> res = new Dictionary<List<Point>, RoomType>();
             if (roomGroupIds.Count > 0)
             {
-                res = new Dictionary<List<Point>, RoomType>();
                 foreach (var roomId in roomGroupIds)
                 {
                     var rawEdges = modularRawItem.GroupRanges[roomId].Select(p => modularRawItem.EdgeRanges[p]).ToList();
