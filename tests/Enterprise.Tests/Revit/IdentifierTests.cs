@@ -39,6 +39,7 @@ namespace Enterprise.Tests.Revit
             Assert.Equal(0x1000003, model.Sections[0].LastId);
             Assert.Equal(0x2000000, model.Basement[0].Levels[0].Slabs[0].Id);
             Assert.Equal(0x2000001, Identifier.GetNextId(model.Basement[0]));
+            Assert.Equal(1, Identifier.GetNextId(SectionWith(0, 0)));
         }
 
         [Fact]

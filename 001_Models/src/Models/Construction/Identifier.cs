@@ -73,7 +73,7 @@ namespace Models.Construction
                 wallIds,
                 cellIds,
                 panelIds
-            }.SelectMany(l => l).Max() + 1;
+            }.SelectMany(l => l).DefaultIfEmpty().Max() + 1;
         }
         #endregion
     }
