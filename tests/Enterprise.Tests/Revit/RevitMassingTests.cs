@@ -82,6 +82,15 @@ namespace Enterprise.Tests.Revit
             Assert.Equal(3f, unitWall.Elevation);
             Assert.Equal(3.0, unitWall.UserHeight);
             Assert.Equal(-1f, unitWall.Orientation.X);
+
+            // floors of one layout: the upper floor takes copies, placed on its own level
+            var layoutId = Guid.NewGuid();
+            building.Blocks[0].Floors.ForEach(o => o.LayoutId = layoutId);
+            building.Slabs.Clear();
+            building.Walls.Clear();
+            Extentions.GenerateSlabsAndWalls(massing, 0.001, 0.05);
+            Assert.Equal(1000000, building.Slabs.Single(o => o.Location.Level == 1).Id);
+            Assert.Equal(new[] { 3f, 3f, 3f, 3f, 3f }, building.Walls.Where(o => o.Location.Level == 1).Select(o => o.Elevation));
         }
 
         [Fact]

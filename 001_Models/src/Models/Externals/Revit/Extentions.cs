@@ -27,7 +27,7 @@ namespace Models.Externals.Revit
 
                 var cs = new CoordinateSystem();
                 var allRoofLevels = block.Blocks.SelectMany(o => o.Floors).Where(o => o.IsRoof).Select(o => o.GetFloorElevation()).Distinct().ToList();
-                var floorLevels = block.Blocks.SelectMany(o => o.Floors).Where(o => !o.IsRoof).Select(o => (Item: o, Elevation: o.GetFloorElevation())).GroupBy(o => o.Elevation).Where(o => !allRoofLevels.Contains(o.Key)).Select(o => (o.Key, Floors: o.Select(oo => oo.Item).ToList())).OrderBy(o => o.Key).ToList();
+                var floorLevels = block.Blocks.SelectMany(o => o.Floors).Where(o => !o.IsRoof).Select(o => (Item: o, Elevation: o.GetFloorElevation())).GroupBy(o => o.Elevation).Where(o => allRoofLevels.Contains(o.Key)).Select(o => (o.Key, Floors: o.Select(oo => oo.Item).ToList())).OrderBy(o => o.Key).ToList();
                 var fullSizeContours = new List<(float Elevation, List<Contour> Contours)>();
                 foreach (var (Elevation, Floors) in floorLevels) {
                     var floorSizeContour = Floors.SelectMany(o => o.Contours).Select(o => new List<List<Position>>() { o.Polygon }.Concat(o.Openings?.Select(op => op.Polygon) ?? new List<List<Position>>())).SelectMany(o => o).Select(polygonInv => new Contour(polygonInv.Select(o => ToPoint2D(o)).ToList())).ToList();
@@ -54,8 +54,8 @@ namespace Models.Externals.Revit
                                 var slabs = layLvl.Slabs?.Select(o => (SlabDefinitionV2)o.DeepCopy()).ToList();
                                 var wals = layLvl.Item2?.Select(o => (WallDefinitionV2)o.DeepCopy()).ToList();
 
-                                slabs.ForEach(o => o.Id += levelShift * MagicLevelShiftId);
-                                wals.ForEach(o => o.Id += levelShift * MagicLevelShiftId);
+                                slabs.ForEach(o => { o.Id += levelShift * MagicLevelShiftId; o.Location = new DefinitionLocation { Block = o.Location.Block, Level = lvl.Id }; });
+                                wals.ForEach(o => { o.Id += levelShift * MagicLevelShiftId; o.Location = new DefinitionLocation { Block = o.Location.Block, Level = lvl.Id }; o.Elevation = (float)Math.Round(lvl.Elevation, MagicRounding); });
 
                                 if (slabs != null)
                                     block.Slabs.AddRange(slabs);
