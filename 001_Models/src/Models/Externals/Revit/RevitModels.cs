@@ -258,8 +258,12 @@ namespace Models.Externals.Revit
                                                                               // ext wall is extended to the existing wall so we take the openings
                                                                               gen.Openings = o.Item2.Select(uw =>
                                                                               {
-                                                                                  uw.Item1.Openings.ForEach(op => op.Position.X = UpdateOpeningPositions(op.Position.X, uw.Item4, o.Item1));
-                                                                                  return uw.Item1.Openings;
+                                                                                  return uw.Item1.Openings.Select(op =>
+                                                                                  {
+                                                                                      var aaa = op.DeepCopy();
+                                                                                      aaa.Position.X = UpdateOpeningPositions(op.Position.X, uw.Item4, o.Item1);
+                                                                                      return aaa;
+                                                                                  }).ToList();
                                                                               })
                                                                                               .SelectMany(uw => uw)
                                                                                               .ToList();
