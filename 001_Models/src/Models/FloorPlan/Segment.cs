@@ -39,7 +39,7 @@ namespace Models.FloorPlan
 
         public override int GetHashCode()
         {
-            return (this.Start << 17) ^ this.End;
+            return (Math.Min(this.Start, this.End) << 17) ^ Math.Max(this.Start, this.End);
         }
     }
 }
