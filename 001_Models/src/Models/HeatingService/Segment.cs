@@ -10,7 +10,8 @@ namespace Models.HeatingService
 
         public override int GetHashCode()
         {
-            return (int)(this.End.X + this.End.Y + this.End.Z + this.Start.X + this.Start.Y + this.Start.Z);
+            // Equality of points allows a tolerance, so coordinates cannot be hashed consistently.
+            return 0;
         }
 
         public bool Equals(Segment other)
