@@ -39,6 +39,10 @@ namespace Enterprise.Tests.Revit
 
             var custom = new PdfRecognitionResponseData { paper_size = "Custom", scale = "250" };
             Assert.Equal(250.0, custom.GetActualScale(), 6);
+
+            var a0 = new PdfRecognitionResponseData { paper_size = "A0", scale = "n/a", pdf_height = 1.189, pdf_width = 0.841 };
+            Assert.Equal(1.0, a0.GetActualScale(), 6); // ISO A0, and a scale that cannot be read counts as 1
+            Assert.Equal(0.5, new PdfRecognitionResponseData { scale = "0.5" }.GetActualScale(), 6);
         }
 
         [Fact]

@@ -42,17 +42,20 @@ namespace Models.Norratec
                 { "A2", (0.420f, 0.594f) },
                 { "A3", (0.297f, 0.420f) },
                 { "A4", (0.210f, 0.297f) },
-                { "A0", (0.75f, 1.50f) },
+                { "A0", (0.841f, 1.189f) },
             };
 
-            if (!SheetFormatInMeter.ContainsKey(paper_size))
+            if (paper_size == null || !SheetFormatInMeter.ContainsKey(paper_size))
             {
-                return double.Parse(scale);
+                return double.Parse(scale, NumberStyles.Any, CultureInfo.InvariantCulture);
             }
             (float Width, float Height) size = SheetFormatInMeter[paper_size];
             double preScale = (size.Width + size.Height) / (pdf_height + pdf_width);
             double postScale = 1d;
-            double.TryParse(scale, NumberStyles.Any, CultureInfo.InvariantCulture, out postScale);
+            if (!double.TryParse(scale, NumberStyles.Any, CultureInfo.InvariantCulture, out postScale))
+            {
+                postScale = 1d;
+            }
 
             return (preScale) * postScale;
         }
