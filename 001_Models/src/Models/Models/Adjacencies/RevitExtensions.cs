@@ -106,7 +106,7 @@ namespace Models.Externals.Revit
                 .Select(floorPol =>
                 {
                     List<Contour> openings = floorPols
-                        .Where(o => o.Openings != null && o.Openings.Count > 0)
+                        .Where(o => o == floorPol && o.Openings != null && o.Openings.Count > 0)
                         .SelectMany(o => o.Openings)
                         .Where(o => o.Polygon != null)
                         .Select(b => TransformListOfPoints(b.Polygon, invTrans, Rounding))
