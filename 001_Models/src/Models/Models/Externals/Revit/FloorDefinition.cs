@@ -69,9 +69,9 @@ namespace Models.Externals.Revit
                 return null;
             }
 
-            return Contours.Select(o => new SpatialUtils.Polygon(
+            return Contours.Where(o => o.Polygon != null).Select(o => new SpatialUtils.Polygon(
                     ToContour(o.Polygon, rounding),
-                    (o.Openings ?? new List<OpeningSlabDefinition>()).Select(op => ToContour(op.Polygon, rounding)).ToList()))
+                    (o.Openings ?? new List<OpeningSlabDefinition>()).Where(op => op.Polygon != null).Select(op => ToContour(op.Polygon, rounding)).ToList()))
                 .ToList();
         }
 
