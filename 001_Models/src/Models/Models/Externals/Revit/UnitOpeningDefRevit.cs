@@ -47,7 +47,8 @@ namespace Models.Externals.Revit
                 CentRelatPos = this.CentRelatPos, Width = this.Width,
                 Dir = this.Dir, Type = this.Type,
                 WallId = this.WallId, AssetIdentity = this.AssetIdentity,
-                Offset = this.Offset, Height = this.Height
+                Offset = this.Offset, Height = this.Height,
+                Id = this.Id
             };
         }
     }
