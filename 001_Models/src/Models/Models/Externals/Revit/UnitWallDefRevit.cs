@@ -233,8 +233,10 @@ namespace Models.Externals.Revit
                 Openings = Openings?.Select(o => o.DeepCopy()).ToList() ?? new List<UnitOpeningDefRevit>(),
                 AssetIdentity = AssetIdentity,
                 IsGenerate = IsGenerate,
+                IsWetWall = IsWetWall,
+                Orientation = Orientation?.DeepCopy(),
                 ModelMark = ModelMark,
-                Assembly = Assembly.DeepCopy(),
+                Assembly = Assembly?.DeepCopy(),
                 Elevation = Elevation
             };
             return copyOne;
