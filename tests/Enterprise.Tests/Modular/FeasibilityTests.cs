@@ -60,6 +60,11 @@ namespace Enterprise.Tests.Modular
             var total = BlockViewModelExtension.GetTotalArea(block, UnitsEnum.m2).GetInUnits(UnitsEnum.m2);
             Assert.Equal(400 + 400 * 0.45 / 0.55, (double)total, 3);
             Assert.Throws<ArgumentNullException>(() => BlockViewModelExtension.GetTotalArea(new BlockViewModel(), UnitsEnum.m2));
+
+            block.UnitsForm.UnitsByCategory.Clear();
+            block.AreasForm.GroundUps.Clear();
+            block.UpdateCirculationAreaPercent();
+            Assert.Equal(0f, block.AreasForm.Circulation); // nothing to serve: no circulation share
         }
 
         [Fact]
