@@ -44,7 +44,8 @@ namespace Models.ReinforcementService
 
             if (ShapeCode == otherRebar.ShapeCode && System.Math.Abs(Diameter - otherRebar.Diameter) < 0.00001)
             {
-                return !Polyline.Select(l => l.Length).Except(otherRebar.Polyline.Select(l => l.Length)).Any();
+                return !Polyline.Select(l => l.Length).Except(otherRebar.Polyline.Select(l => l.Length)).Any()
+                    && !otherRebar.Polyline.Select(l => l.Length).Except(Polyline.Select(l => l.Length)).Any();
             }
 
             return false;
