@@ -35,7 +35,7 @@ namespace Models.ReinforcementService
 
         public RebarSet DeepCopy()
         {
-            return new RebarSet { RebarSetId = RebarSetId, Rebars = Rebars.Select(o => o.DeepCopy()).ToList(), Space = Space, Material = Material.DeepCopy() };
+            return new RebarSet { RebarSetId = RebarSetId, Rebars = Rebars.Select(o => o.DeepCopy()).ToList(), Space = Space, Material = Material?.DeepCopy() };
         }
     }
 }
