@@ -14,7 +14,7 @@ namespace Models.ReinforcementService
             {
                 return 0;
             }
-            var columnRebarsId = levels?.SelectMany(l => l?.Columns?.SelectMany(o =>
+            var columnRebarsId = levels?.Where(l => l?.Columns != null).SelectMany(l => l.Columns.SelectMany(o =>
             {
                 var objectIds = new List<int>();
                 var rebarSets = o?.Reinforcement?.Rebars?.Select(s => s.RebarSetId)?.ToList();
@@ -30,7 +30,7 @@ namespace Models.ReinforcementService
                 ids.AddRange(columnRebarsId);
             }
 
-            var slabsRebarsIds = levels?.SelectMany(l => l?.Slabs?.SelectMany(o =>
+            var slabsRebarsIds = levels?.Where(l => l?.Slabs != null).SelectMany(l => l.Slabs.SelectMany(o =>
             {
                 var objectIds = new List<int>();
                 var rebarSets = o?.Reinforcement?.Rebars?.Select(s => s.RebarSetId)?.ToList();
@@ -46,7 +46,7 @@ namespace Models.ReinforcementService
                 ids.AddRange(slabsRebarsIds);
             }
 
-            var stairRebarsIds = levels?.SelectMany(l => l?.StairFlights?.SelectMany(o =>
+            var stairRebarsIds = levels?.Where(l => l?.StairFlights != null).SelectMany(l => l.StairFlights.SelectMany(o =>
             {
                 var objectIds = new List<int>();
                 var rebarSets = o?.Reinforcement?.Rebars?.Select(s => s.RebarSetId)?.ToList();
@@ -62,7 +62,7 @@ namespace Models.ReinforcementService
                 ids.AddRange(stairRebarsIds);
             }
 
-            var wallsRebarsIds = levels?.SelectMany(l => l?.Walls?.SelectMany(o =>
+            var wallsRebarsIds = levels?.Where(l => l?.Walls != null).SelectMany(l => l.Walls.SelectMany(o =>
             {
                 var objectIds = new List<int>();
                 var rebarSets = o?.Reinforcement?.Rebars?.Select(s => s.RebarSetId)?.ToList();
