@@ -81,10 +81,12 @@ namespace Enterprise.Tests.Steel
             Assert.Equal(JointTypeVariant.Notched, joint.Var);
             Assert.Equal(0.0957, joint.ln, 6);
             Assert.Equal((3, 0.22), (joint.n1, joint.hp));
+            Assert.Equal(0.007, joint.s, 6);
 
             var more = new AdvBeamToBeamSimpleJoint(joint, sec, prim, ReCreationType.IncN1ByOne);
             Assert.Equal(DesignStatus.NonDesigned, more.Status);
             Assert.Equal((4, 0.29), (more.n1, more.hp));
+            Assert.Equal(0.0, more.he, 6); // the added row takes one pitch of the height left below the bolts
             Assert.Equal(4, more.Bolts.Count);
 
             var twoColumns = new AdvBeamToBeamSimpleJoint(joint, sec, prim, ReCreationType.IncN2ToTwo);

@@ -125,6 +125,7 @@ namespace Models.SteelService.Joints
 
                 GetDefaultDimetion1(secBeam.Sec.h, secBeam.Sec.tw, _n2);
                 GetDefaultDimetion2();
+                s = GetS(secBeam.Mat.Grade);
                 ln = GetLn(primBeam, secBeam, gh, ind);
                 GetDefaultDimetion3(primBeam, secBeam);
 
@@ -197,7 +198,7 @@ namespace Models.SteelService.Joints
                 hp = Math.Round(2.0 * e1 + ((n1 - 1) * p1), PRECISEFORLINEARDIMENSION);
 
                 e1b = e1;
-                he = OldJoint.he;
+                he = reCreationType == ReCreationType.IncN1ByOne ? OldJoint.he - p1 : OldJoint.he;
                 dnt = OldJoint.dnt;
                 dnb = OldJoint.dnb;
 
@@ -749,7 +750,8 @@ namespace Models.SteelService.Joints
             config._e1 = Utils.MyRound(2 * config._d, LINEARDIMENSIONMULTIPLICITY, EPSFORLINERDIMENSION, PRECISEFORLINEARDIMENSION);
             config._p1 = Utils.MyRound(3.5 * config._d, LINEARDIMENSIONMULTIPLICITY, EPSFORLINERDIMENSION, PRECISEFORLINEARDIMENSION);
 
-            config._s = GetS();
+            var steelname = FinPlate?.SteelMaterial?.Grade;
+            config._s = Math.Round((!string.IsNullOrEmpty(steelname) && steelname.Contains(DEFAULTBEAMSTEEL.Substring(0, 2)) ? 0.5 : 0.6) * config._tp / 0.7, PRECISEFORLINEARDIMENSION);
 
             config._hp = 2.0 * config._e1 + ((n1 - 1) * config._p1);
             
