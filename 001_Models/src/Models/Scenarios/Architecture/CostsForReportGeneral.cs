@@ -35,7 +35,7 @@ namespace Models.Scenarios.ArchitecturalData
             public string RatePerUnit { get; }
 
             [JsonConstructor]
-            public RowOfCostGeneral(string name, string rate1, string quantity, string rate2)
+            public RowOfCostGeneral(string name, [JsonProperty(nameof(RatePerArea))] string rate1, string quantity, [JsonProperty(nameof(RatePerUnit))] string rate2)
             {
                 Name = name;
                 RatePerArea = rate1;
