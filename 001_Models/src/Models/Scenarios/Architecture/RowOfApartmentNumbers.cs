@@ -44,7 +44,7 @@ namespace Models.Scenarios.ArchitecturalData
             public int TotalApartments => OneBedroomApartments + TwoBedroomApartments + ThreeBedroomApartments + StudioApartments;
 
             public RowOfApartmentNumbers(int block, int floor, int oneBedroomApartments,
-                int twoBedroomApartments, int threeBedroomApartments, int studioBedroomApartments)
+                int twoBedroomApartments, int threeBedroomApartments, [JsonProperty(nameof(StudioApartments))] int studioBedroomApartments)
             {
                 Block = block;
                 Floor = floor;
