@@ -2,6 +2,7 @@ using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Globalization;
 
 using Models.SteelService.Joints;
 
@@ -322,16 +323,16 @@ namespace Models.SteelService
 					newSec.Standard = inStandard;
 					newSec.Name = inName;
 
-					newSec.b = double.Parse(delims[2]) / 1000.0;
-					newSec.h = double.Parse(delims[1]) / 1000.0;
+					newSec.b = double.Parse(delims[2], CultureInfo.InvariantCulture) / 1000.0;
+					newSec.h = double.Parse(delims[1], CultureInfo.InvariantCulture) / 1000.0;
 					newSec.ymin = -newSec.b / 2;
 					newSec.ymax = newSec.b / 2;
 					newSec.zmin = -newSec.h / 2;
 					newSec.zmax = newSec.h / 2;
 
-					newSec.tf = double.Parse(delims[3]) / 1000.0;
+					newSec.tf = double.Parse(delims[3], CultureInfo.InvariantCulture) / 1000.0;
 					newSec.hw = newSec.h - 2 * newSec.tf;
-					newSec.tw = double.Parse(delims[4]) / 1000.0;
+					newSec.tw = double.Parse(delims[4], CultureInfo.InvariantCulture) / 1000.0;
 
 					newSec.bf = newSec.b;
 
