@@ -54,10 +54,12 @@ namespace Enterprise.Tests.Modular
             var area = UnitsEnumExtension.GetAmount(new UnitCost { CostPerUnit = 2m, Unit = UnitsEnum.m2 }, new UnitCost { Unit = UnitsEnum.ft2 });
             var length = UnitsEnumExtension.GetAmount(new UnitCost { CostPerUnit = 250m, Unit = UnitsEnum.cm }, new UnitCost { Unit = UnitsEnum.m });
             var unknown = UnitsEnumExtension.GetAmount(new UnitCost { CostPerUnit = 7m, Unit = UnitsEnum.empty }, new UnitCost { Unit = UnitsEnum.m });
+            var share = UnitsEnumExtension.GetAmount(new UnitCost { CostPerUnit = 3m, Unit = UnitsEnum.nr }, new UnitCost { Unit = UnitsEnum.pct });
 
-            Assert.Equal(21.528, (double)area, 3);
-            Assert.Equal(2.5, (double)length, 5);
+            Assert.Equal(0.186, (double)area, 3);
+            Assert.Equal(25000.0, (double)length, 2);
             Assert.Equal(7m, unknown);
+            Assert.Equal(0.03, (double)share, 5);
         }
 
         [Fact]

@@ -11,35 +11,35 @@ namespace Models.Scenarios.ArchitecturalData
             decimal changeUnitValue = 1;
             if (Areas.ContainsKey(from.Unit))
             {
-                changeUnitValue = (decimal)(Areas[from.Unit] / Areas[to.Unit]);
+                changeUnitValue = (decimal)(Areas[to.Unit] / Areas[from.Unit]);
             }
             else if (Lengths.ContainsKey(from.Unit))
             {
-                changeUnitValue = (decimal)(Lengths[from.Unit] / Lengths[to.Unit]);
+                changeUnitValue = (decimal)(Lengths[to.Unit] / Lengths[from.Unit]);
             }
             else if (Weights.ContainsKey(from.Unit))
             {
-                changeUnitValue = (decimal)(Weights[from.Unit] / Weights[to.Unit]);
+                changeUnitValue = (decimal)(Weights[to.Unit] / Weights[from.Unit]);
             }
             else if (Volumes.ContainsKey(from.Unit))
             {
-                changeUnitValue = (decimal)(Volumes[from.Unit] / Volumes[to.Unit]);
+                changeUnitValue = (decimal)(Volumes[to.Unit] / Volumes[from.Unit]);
             }
-            else if (Quantities.ContainsKey(from.Unit))
+            else if (Quantities.ContainsKey(from.Unit) && Quantities.ContainsKey(to.Unit))
             {
-                changeUnitValue = (decimal)(Quantities[from.Unit] / Quantities[to.Unit]);
+                changeUnitValue = (decimal)(Quantities[to.Unit] / Quantities[from.Unit]);
             }
             else if (Multiplies.ContainsKey(from.Unit))
             {
-                changeUnitValue = (decimal)(Multiplies[from.Unit] / Multiplies[to.Unit]);
+                changeUnitValue = (decimal)(Multiplies[to.Unit] / Multiplies[from.Unit]);
             }
             else if (Units.ContainsKey(from.Unit))
             {
-                changeUnitValue = (decimal)(Units[from.Unit] / Units[to.Unit]);
+                changeUnitValue = (decimal)(Units[to.Unit] / Units[from.Unit]);
             }
             else if (Energy.ContainsKey(from.Unit))
             {
-                changeUnitValue = (decimal)(Energy[from.Unit] / Energy[to.Unit]);
+                changeUnitValue = (decimal)(Energy[to.Unit] / Energy[from.Unit]);
             }
 
             return from.CostPerUnit * changeUnitValue;
