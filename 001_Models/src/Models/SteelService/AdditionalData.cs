@@ -1,4 +1,5 @@
 using System;
+using System.Runtime.Serialization;
 using Newtonsoft.Json;
 
 namespace Models.SteelService
@@ -15,6 +16,19 @@ namespace Models.SteelService
         public ISteelServiceInterfaces DataProvider;
         private double _sectionDelta = 0;
         private bool _ignoreClassSection;
+        private bool _deserializing;
+
+        [OnDeserializing]
+        private void OnDeserializingMethod(StreamingContext context)
+        {
+            _deserializing = true;
+        }
+
+        [OnDeserialized]
+        private void OnDeserializedMethod(StreamingContext context)
+        {
+            _deserializing = false;
+        }
 
         /// <summary>
         /// [true] - If SectionDelta is already calculated for the model.
@@ -29,7 +43,8 @@ namespace Models.SteelService
             set
             {
                 _sectionDelta = Math.Abs(value);
-                SectionDeltaCalculated = true;
+                if (!_deserializing)
+                    SectionDeltaCalculated = true;
             }
         }
 
@@ -47,7 +62,8 @@ namespace Models.SteelService
             set
             {
                 _ignoreClassSection = value;
-                IgnoreClassSectionCalculated = true;
+                if (!_deserializing)
+                    IgnoreClassSectionCalculated = true;
             }
         }
 
