@@ -64,6 +64,7 @@ namespace Enterprise.Tests.Steel
             Assert.Equal(3, joint.Bolts.Count);
             Assert.Equal("M20x50-8.8|EN_ISO4014+EN1993-1-8", joint.Bolts[0]._Bolt.GetDescription());
             Assert.Equal(3.95, joint.FinPlate.GetGeometry().Max(p => p.Z), 6);
+            Assert.Equal(0.007, joint.s, 6); // weld to an S275 plate: 0.5 tp / 0.7
 
             joint.UpdateAllByBolt(M16());
             Assert.Equal(0.018, joint.FinPlate.Holes[0].d, 6);

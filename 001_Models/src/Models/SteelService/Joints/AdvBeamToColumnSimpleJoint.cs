@@ -148,6 +148,7 @@ namespace Models.SteelService.Joints
 
                 GetDefaultDimetion1(secBeam.Sec.h,secBeam.Sec.tw, _n2);
                 GetDefaultDimetion2();
+                s = GetS(secBeam.Mat.Grade);
                 GetDefaultDimetion3(column, secBeam);
 
                 BoltSetType = BoltSetType.WasherWasherNut;
@@ -223,7 +224,7 @@ namespace Models.SteelService.Joints
             double a = (y2 - y1);
             double b = (x2 - x1);
             double c = (x1 * y2 - x2 * y1);
-            double lenceBeamCenterToColumnPoint = Math.Abs(a * xincol + b * yincol + c) / Math.Sqrt(a * a + b * b);
+            double lenceBeamCenterToColumnPoint = Math.Abs(a * xincol - b * yincol - c) / Math.Sqrt(a * a + b * b);
             double secLenceBeamCenterToColumnPoint = 0.5 * secBeam.Sec.bf + LINEARDIMENSIONMULTIPLICITY;
             ln = 0.0;
 
@@ -520,9 +521,9 @@ namespace Models.SteelService.Joints
             if (nextBolt != null)
             {
                 d = nextBolt.Diameter;
-                
+                BoltSetDescription = nextBolt.GetDescription();
                 FinPlate.UpdateHolesDiameter(d0);
-                UpdateBoltSet(nextBolt.GetDescription(), BoltSetType, (tp + 0.5 * tw), (tp + tw));
+                UpdateBoltSet(BoltSetDescription, BoltSetType, (tp + 0.5 * tw), (tp + tw));
             }
         }
         public void UpdateDesignResults(FinPlateDesignResult newDesignResults)
@@ -750,7 +751,7 @@ namespace Models.SteelService.Joints
             temp._e1 = Utils.MyRound(2 * curDiam, LINEARDIMENSIONMULTIPLICITY, EPSFORLINERDIMENSION, PRECISEFORTHICKNESS);
             temp._p1 = Utils.MyRound(3.5 * curDiam, LINEARDIMENSIONMULTIPLICITY, EPSFORLINERDIMENSION, PRECISEFORTHICKNESS);
             
-            temp._s = GetS();
+            temp._s = Math.Round(0.6 * temp._tp / 0.7, 3);
             temp._hp = 2 * temp._e1 + (n1 - 1) * temp._p1;
             temp._e1b = e1b;
             temp._he = sech - temp._dnt - temp._e1b - (n1 - 1) * temp._p1;
