@@ -411,9 +411,9 @@ namespace Models.SteelService.Joints
             pntG.Transform(this.InsertionPointOffset);
             double L2 = l23+(pntG.Z-maxdx)*cosGamma;
             
+            this.betta = 0.5 * pntG.Z;
             if(!this.oneEdgeSupport)
             {
-                this.betta = 0.5 * pntG.Z;
                 alfa = this.betta * Math.Tan(tetta*Math.PI / 180);
                 alfa0 = (l23 - L123) / cosTetta;
                 radius = this.betta / cosTetta;
@@ -841,8 +841,13 @@ namespace Models.SteelService.Joints
 
         public override List<Plate> PlatesExport()
         {
-            List<Plate> listOfPlates = new List<Plate> { this.TeePlate, this.GussetPlate };
-            listOfPlates.AddRange(this.EndPlate);
+            List<Plate> listOfPlates = new List<Plate>();
+            if (this.TeePlate != null)
+                listOfPlates.Add(this.TeePlate);
+            if (this.GussetPlate != null)
+                listOfPlates.Add(this.GussetPlate);
+            if (this.EndPlate != null)
+                listOfPlates.AddRange(this.EndPlate);
             return listOfPlates;
         }
 
