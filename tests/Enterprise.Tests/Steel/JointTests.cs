@@ -178,6 +178,18 @@ namespace Enterprise.Tests.Steel
             Assert.All(joint.BoltSets, b => Assert.Equal("M16", b._Bolt.Size));
             joint.UpdatePlatesFlangeSplices(0.012);
             Assert.All(joint.FlangeSplices, p => Assert.Equal(0.012, p.Tp, 6));
+            joint.UpdateFlangeSpliceBoltsConfiguration(bot, top, 2);
+            Assert.Equal(2, joint.fl_n1);
+
+            // without a bolts design the spacing is unbounded, not clamped to zero
+            var unbounded = new AdvColumnSpliceBearingJoint(Catalogue, 2, bot, top, 1, null);
+            Assert.Equal(DesignStatus.NonDesigned, unbounded.Status);
+            Assert.True(unbounded.web_e1 > 0 && unbounded.fl_p1 > 0);
+
+            // columns of one depth whose flanges differ take external plates, still bolted
+            var welded = new AdvColumnSpliceBearingJoint(Catalogue, 3, Column(section: "Ix290x300x10x8", standard: "USER"), top, 1, BoltsDesign);
+            Assert.True(welded.UsingEndPlate);
+            Assert.NotEmpty(welded.FlangeBoltSets);
         }
 
         [Fact]
@@ -230,7 +242,6 @@ namespace Enterprise.Tests.Steel
             Assert.Equal(DesignStatus.WrongJointType, new AdvBeamToColumnSimpleJoint(Catalogue, 2, shallow, column, 0, BoltsDesign).Status);
             Element braceAtWeb = Brace(5, 2, new SSPoint3D(0, 0, 4), 8, new SSPoint3D(4, 0, 0));
             Assert.Equal(DesignStatus.WrongJointType, new AdvBraceToColumnSimpleJoint(Catalogue, 3, braceAtWeb, column, 0, BoltsDesign).Status);
-            Assert.Equal(DesignStatus.WrongJointType, new AdvColumnSpliceBearingJoint(Catalogue, 4, column, Column(9, 2, 13, 4), 1, null).Status);
 
             Assert.Throws<ArgumentNullException>(() => new AdvBeamToColumnSimpleJoint(Catalogue, 5, beam, Beam(), 0, BoltsDesign));
             Assert.Throws<ArgumentNullException>(() => new AdvBraceToColumnSimpleJoint(Catalogue, 6, beam, column, 0, BoltsDesign));

@@ -502,13 +502,13 @@ namespace Models.SteelService.Joints
 
             //Maxial available space 
             double p1_min = 0;
-            double p1_max = 0;
+            double p1_max = double.MaxValue;
             double e1_min = 0;
-            double e1_max = 0;
+            double e1_max = double.MaxValue;
             double p2_min = 0;
-            double p2_max = 0;
+            double p2_max = double.MaxValue;
             double e2_min = 0;
-            double e2_max = 0;
+            double e2_max = double.MaxValue;
 
             if (changeE1E2P1P2)
             {
@@ -609,7 +609,7 @@ namespace Models.SteelService.Joints
 
             double p1_min, p1_max, e1_min, e1_max, p2_min, p2_max, e2_min, e2_max;
 
-            p1_max = 0;
+            p1_max = double.MaxValue;
 
             if (changeE1E2P1P2)
             {
@@ -677,7 +677,7 @@ namespace Models.SteelService.Joints
             var TC_hi = BotFlange;
 
             // we want the maximum possible flange plate heigth!
-            if (flangePl_h < 2 * TC_hi)
+            if (changeE1E2P1P2 && flangePl_h < 2 * TC_hi)
             {
                 double new_p1 = (TC_hi - fl_e1 - 0.5 * fl_p1i) / (fl_n1 - 1);
 
@@ -1199,6 +1199,10 @@ namespace Models.SteelService.Joints
 
                         UpdateFlangeSpliceBoltSets(BoltSetDescription, BoltSetType, c1_new + flangePl_t, c2_pack, c1_pack);
                     }
+                }
+                else
+                {
+                    UpdateFlangeSpliceBoltSets(BoltSetDescription, BoltSetType, c1_new + flangePl_t, BC.Sec.tf + flangePl_t, TC.Sec.tf + flangePl_t);
                 }
             }
         }
