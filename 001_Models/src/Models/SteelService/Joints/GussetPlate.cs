@@ -225,7 +225,7 @@ namespace Models.SteelService.Joints
 			double hr = hgp01 - ddy;
 
 			double tanGamma = Math.Tan(gamma * Math.PI / 180);
-			Corners[2].Point.X = Corners[0].Point.X - hr * tanGamma;
+			Corners[2].Point.X = Corners[0].Point.X - hr / tanGamma;
 			Corners[2].Point.Y = hgp01;
 
 			if (oneEdgeSupport)
@@ -670,7 +670,7 @@ namespace Models.SteelService.Joints
 
 				h = lenA;
 
-				double dy = Math.Abs(rr - Corners[2].Point.Y);
+				double dy = rr - Corners[2].Point.Y;
 
 				double temp = Math.Tan(gamma * Math.PI / 180);
 				double dx = dy * temp;
@@ -681,7 +681,7 @@ namespace Models.SteelService.Joints
 				Corners[3].Point.Y = Corners[3].Point.Y - dy;
 				Corners[3].Point.X = Corners[3].Point.X + dx;
 
-				ddx = Math.Min(Corners[2].Point.X, Corners[3].Point.X);
+				ddx = -Math.Min(Corners[2].Point.X, Corners[3].Point.X);
 				b = ddx + Corners[0].Point.X;
 			}
 		}
