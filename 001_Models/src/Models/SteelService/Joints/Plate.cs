@@ -243,7 +243,10 @@ namespace Models.SteelService.Joints
                             Start = roundedCornerPts[0],
                             End = roundedCornerPts.Last(),
                             Radius = currCorner.r,
-                            Orientation = Orientation.CCW
+                            Orientation = ((currCorner.Point.X - prevPt.X) * (nextPt.Y - currCorner.Point.Y)
+                                - (currCorner.Point.Y - prevPt.Y) * (nextPt.X - currCorner.Point.X)) < 0.0
+                                ? Orientation.CW
+                                : Orientation.CCW
                         });
                         prevPt = roundedCornerPts.Last();
                         continue;
