@@ -52,11 +52,11 @@ namespace Enterprise.Tests.Revit
             Assert.Equal(UnitsEnum.empty, ArchitectureUnits.GetUnitsEnum("furlong"));
             Assert.Equal("kg/m", ArchitectureUnits.GetValueUnit(UnitsEnum.kg_div_m));
 
-            var bar = new BarType(12, 1000.4);
+            var bar = new BarType(12, 100000.4);
 
             Assert.Equal(0.888, bar.Mass, 6);
-            Assert.Equal(1000.0, bar.TotalLength, 6);
-            Assert.Equal(888.0, bar.TotalMass, 6);
+            Assert.Equal(100000.0, bar.TotalLength, 6);
+            Assert.Equal(89.0, bar.TotalMass, 6);
             Assert.Equal("Mass, kg/m", bar.Header["mass"]);
         }
     }

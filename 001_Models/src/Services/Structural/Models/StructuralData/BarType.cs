@@ -18,7 +18,7 @@ namespace Models.Scenarios.StructuralData
 
             Mass = Math.Round((Math.PI * type * type / 4.0) * RoSteel / Math.Pow(10, 6), 3, MidpointRounding.AwayFromZero);
 
-            TotalMass = Math.Round(Mass * TotalLength, 0, MidpointRounding.AwayFromZero);
+            TotalMass = Math.Round(Mass * TotalLength / 1000.0, 0, MidpointRounding.AwayFromZero);
         }
 
         public BarType()
