@@ -173,7 +173,7 @@ namespace Models.Externals.Revit
                         var newLine = new Line2D(path[0].StartPoint, path[path.Count-1].EndPoint);
                         var dirTest = removeItems[0].line.Direction.AngleTo(newLine.Direction);
                         
-                        if (dirTest.Degrees > 0)
+                        if (dirTest.Degrees > 90)
                         {
                             newLine = new Line2D(path[path.Count - 1].EndPoint, path[0].StartPoint);  
                         }
