@@ -16,7 +16,7 @@ namespace Models.SteelService.Joints
 
         public override List<Hole> Holes
         {
-            get { return _topHoles.Concat(_bottomHoles).ToList(); }
+            get { return _topHoles == null || _bottomHoles == null ? new List<Hole>() : _topHoles.Concat(_bottomHoles).ToList(); }
         }
 
         /// <summary>
