@@ -77,7 +77,7 @@ namespace Models.SteelService.Joints
         /// </summary>
         public List<Anchor> Anchors
         {
-            get { return TopAnchors.Concat(BottomAnchors).ToList(); }
+            get { return (TopAnchors ?? new List<Anchor>()).Concat(BottomAnchors ?? new List<Anchor>()).ToList(); }
         }
 
         /// <summary>
