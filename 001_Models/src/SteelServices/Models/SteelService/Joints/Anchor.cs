@@ -80,7 +80,7 @@ namespace Models.SteelService.Joints
       _Factory = factory;
       _BoltDesign = __HoleDiameter;
       #region GENERIC Anchor
-      Type = AnchorBoltType.StreightAnchorBolt;
+      Type = _type;
       Variant = _var;
       tPl = Math.Abs( _tBasePlate );
       AnchorExtention = Math.Abs( _extBaseAnchor );
@@ -249,7 +249,9 @@ namespace Models.SteelService.Joints
           AnchorNut3.Offset -= delta;
         }
       }
-      _t = AnchorNut3.Offset + AnchorNut3.Geometry.m;
+      if( AnchorNut3 != null ) {
+        _t = AnchorNut3.Offset + AnchorNut3.Geometry.m;
+      }
       UpdateThreadLength( _t );
     }
     internal bool UpdateExtAnchor( double extAnchor ) {
