@@ -183,6 +183,7 @@ namespace Models.SteelService.Joints
       //ISO Standard Setting
       BoltStandard = "EN15048";
       SteelStandard = string.Empty;
+      BoltSteel = new BoltSteel();
       //Split the Description from the "-" to find the steel
       string[] _descriptions = string.Concat( Description.Split( new char[ 0 ], StringSplitOptions.RemoveEmptyEntries ) ).Split( SPLITSYMBOL_MINUS );
       if( _descriptions.Length > 1 ) {
