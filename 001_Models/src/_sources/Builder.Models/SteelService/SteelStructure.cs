@@ -361,9 +361,9 @@ namespace Models.SteelService
                 return null;
 
             var rrr = new List<RSNForces>();
-            if (resultElement.Count != 0)
+            int index = FindTheIndex(idElement, resultElement);
+            if (index >= 0)
             {
-                int index = FindTheIndex(idElement, resultElement);
                 var resultEl = resultElement[index];
                 for (var i = 0; i < resultEl.MemberRSN.Count; i++)
                 {
@@ -387,7 +387,7 @@ namespace Models.SteelService
                 if (ID == resultElement[i].ID)
                     return i;
             }
-            return 0;
+            return -1;
         }
 
         /// <summary>
