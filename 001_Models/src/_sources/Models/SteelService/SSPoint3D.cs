@@ -222,6 +222,7 @@ namespace Models.SteelService
             {
                 result = Vec1.DotProduct(Vec2);
                 result = result / Vec1.Length() / Vec2.Length();
+                result = Math.Max(-1.0, Math.Min(1.0, result));
                 result = Math.Acos(result);
                 result = result * 180 / MnConstants.Pi;
             }
@@ -235,7 +236,7 @@ namespace Models.SteelService
             var angle = 0.0;
             if ((Vec1 != null) && (Vec2 != null) && (VRef != null))
             {
-                angle = Math.Acos(Vec1.DotProduct(Vec2) / Vec1.Length() / Vec2.Length()) * 180 / MnConstants.Pi;
+                angle = Math.Acos(Math.Max(-1.0, Math.Min(1.0, Vec1.DotProduct(Vec2) / Vec1.Length() / Vec2.Length()))) * 180 / MnConstants.Pi;
                 if (CrossProduct(Vec1, Vec2).DotProduct(VRef) < 0) angle = -angle;
                 if (angle < 0) angle += 360;
             }
