@@ -19,6 +19,10 @@ namespace Models.Scenarios.Cost
             {
                 return UnitsEnumExtension.Lengths;
             }
+            if (VolumeMetrics.Contains(buildingMetrics))
+            {
+                return UnitsEnumExtension.Volumes;
+            }
             if (QuantityMetrics.Contains(buildingMetrics))
             {
                 return UnitsEnumExtension.Quantities;
