@@ -39,7 +39,7 @@ namespace Enterprise.Tests.Modular
         {
             var assembly = Assembly(1, 0.05f, 0.2f, 0.25f);
             Assert.Equal(0.25, assembly.GetOutsideLayersThickness(), 6);
-            Assert.Equal(0.25, assembly.GetInsideLayersThickness(), 6);
+            Assert.Equal(0.05, assembly.GetInsideLayersThickness(), 6);
             Assert.Equal(0.5, assembly.GetAssemblyThickness(), 6);
             Assert.Equal(-0.1, Slab(1, 1, SlabBinding.Middle, 0).GetBottomLevel(), 6);
             Assert.Equal(0.3, Slab(1, 1, SlabBinding.Top, 0.5).GetBottomLevel(), 6);
@@ -76,6 +76,9 @@ namespace Enterprise.Tests.Modular
             Assert.Equal(0, building.GetMaxBeamHeight(0));
             Assert.Equal(0.5, building.GetMaxSlabThickness(1), 6);
             Assert.Equal(6.3, building.GetBlocksHeight()[7], 6);
+            floors[1].Id = 5; // elements sit on the floor's level, whatever the floor's own id
+            Assert.Equal(0.6, building.GetMaxBeamHeight(1), 6);
+            Assert.Equal(0.5, building.GetMaxSlabThickness(1), 6);
 
             Assert.True(new MixuseBuldingRequest { Basement = new List<BasementBlock> { new BasementBlock { Parking = new FunctionalZone() } } }.IsParking());
             Assert.False(new MixuseBuldingRequest { Basement = new List<BasementBlock> { new BasementBlock { Office = new FunctionalZone() } } }.IsParking());

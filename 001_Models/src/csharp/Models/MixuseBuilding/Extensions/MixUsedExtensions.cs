@@ -115,7 +115,7 @@ namespace Models.MixuseBuilding.Extensions
         /// <returns></returns>
         public static double GetInsideLayersThickness(this ArchitectureAssembly assembly)
         {
-            var layers = assembly.Layers.Take(assembly.BaseLayerIndex + 1);
+            var layers = assembly.Layers.Take(assembly.BaseLayerIndex);
             return layers.Sum(l => l.Thickness);
         }
 
@@ -401,7 +401,7 @@ namespace Models.MixuseBuilding.Extensions
                         if (bl.Structure.ConcreteStructure?.Elements != null)
                         {
                             var beams = bl.Structure.ConcreteStructure.Elements.Where(o => o.Location.Block == bl.BlockInfo.Id &&
-                                                                                           o.Location.Level == bl.Floors[levelId].Id &&
+                                                                                           o.Location.Level == bl.Floors[levelId].LevelId &&
                                                                                            o.Info.ElementType == ElementType.Beam).ToArray();
                             if (beams != null && beams.Length > 0)
                             {
@@ -430,7 +430,7 @@ namespace Models.MixuseBuilding.Extensions
                         if (bl.Structure.ConcreteStructure?.Slabs != null)
                         {
                             var slabs = bl.Structure.ConcreteStructure.Slabs.Where(o => o.Location.Block == bl.BlockInfo.Id &&
-                                                                                                o.Location.Level == bl.Floors[levelId].Id);
+                                                                                                o.Location.Level == bl.Floors[levelId].LevelId);
                             if (slabs != null && slabs.Any())
                             {
                                 var smaxThixness = slabs.Max(o => GetAssemblyThickness(o.Geometry.Assembly));
