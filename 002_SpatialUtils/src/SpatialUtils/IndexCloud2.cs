@@ -60,7 +60,8 @@ namespace SpatialUtils
             var idx = -1;
             lock (_lock)
             {
-                var _ = _indexCloud.TryGetValue(item, out idx);
+                if (!_indexCloud.TryGetValue(item, out idx))
+                    idx = -1;
             }
 
             return idx;
@@ -88,10 +89,12 @@ namespace SpatialUtils
         {
             lock (_lock)
             {
-                var item = _indexCloud.FirstOrDefault(ic => ic.Value == idx)
-                    .Key;
+                var items = _indexCloud.Where(ic => ic.Value == idx)
+                    .Select(ic => ic.Key)
+                    .ToList();
 
-                _indexCloud.Remove(item);
+                foreach (var item in items)
+                    _indexCloud.Remove(item);
             }
         }
 

@@ -189,6 +189,7 @@ namespace Enterprise.Tests.SpatialUtils
 
             var cloud2 = new IndexCloud2<int>(new[] { 7, 8 });
             Assert.Equal(new[] { 0, 1, 2 }, cloud2.Idx(new[] { 7, 8, 9 }));
+            Assert.Equal(-1, cloud2.GetId(5));
             cloud2.Remove(1);
             Assert.Equal(new[] { 7, 9 }, cloud2.ToList());
             Assert.Equal(2, cloud2.AsDictionary()[9]);
