@@ -35,6 +35,10 @@ namespace SpatialUtils.PolygonChecker
                     return new List<Point2D>();
                 }
                 var badLineIndex = this.Polygon.FindIndex(p => !p.Next || (!p.Previous && !p.Next));
+                if (badLineIndex < 0)
+                {
+                    badLineIndex = this.Polygon.FindIndex(p => !p.Previous);
+                }
                 RemovedLine(badLineIndex);
                 Update(badLineIndex);
             }
