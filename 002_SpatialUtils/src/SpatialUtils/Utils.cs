@@ -202,6 +202,7 @@ namespace SpatialUtils
         }
 
         public static double GetPercentDifference(double oldValue, double newValue) {
+            if (newValue == oldValue) return 0.0;
             return Math.Abs((newValue - oldValue) / oldValue);
         }
 
@@ -218,7 +219,7 @@ namespace SpatialUtils
         }
 
         public static Point2D InXY(UnitVector3D X, UnitVector3D Y, Point3D startPoint, Point3D point) {
-            var resultVector = ToVector3D(point, startPoint);
+            var resultVector = ToVector3D(startPoint, point);
             return new Point2D(resultVector.DotProduct(X), resultVector.DotProduct(Y));
         }
 
@@ -1045,7 +1046,7 @@ namespace SpatialUtils
         public static List<(Contour loop, List<Contour> insideLoops)> SortedContours(List<Contour> externalLoops)
         {
             var result = new List<(Contour loop, List<Contour> insideLoops)>();
-            var sortedContours = externalLoops.OrderBy(o => o.Area()).ToList();
+            var sortedContours = externalLoops.OrderByDescending(o => o.Area()).ToList();
             while (sortedContours.Count > 0)
             {
                 var max = sortedContours[0];
