@@ -56,6 +56,7 @@ namespace SpatialUtils
 
                 var main = notVisited.First();
                 var holes = notVisited.Skip(1).Where(c => main.IsInside(c)).ToList();
+                holes = holes.Where(c => !holes.Any(h => h != c && h.IsInside(c))).ToList();
                 var polygon = new Polygon(main, holes);
 
                 return inner(notVisited.Skip(1).Except(holes).ToList(), result.Concat(new List<Polygon> { polygon }).ToList());
