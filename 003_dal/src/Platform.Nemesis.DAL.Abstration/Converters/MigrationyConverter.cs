@@ -70,7 +70,7 @@ namespace Platform.Nemesis.Application.Converters
         public static List<Level> GenerateLevels(List<Block> blocks, double eps)
         {
             var res =
-                       blocks.SelectMany(bl => bl.Floors.Select(fl =>
+                       blocks.SelectMany(bl => (bl.Floors ?? new List<Floor>()).Select(fl =>
                        {
                            var elevation = fl.Position.Z + bl.Position.Z;
                            var elevationName = Level.GetLevelName(elevation);
