@@ -55,6 +55,7 @@ namespace Platform.Nemesis.DAL.Models
                 MapDataID = MapDataID,
                 Status = Status,
                 Meta = Meta,
+                Spaces = Spaces?.DeepCopy(),
                 UserData = UserData?.ToDictionary(p => p.Key, p => p.Value),
                 LastUpdatedOptionId = LastUpdatedOptionId,
                 LastEditUserId = LastEditUserId,
