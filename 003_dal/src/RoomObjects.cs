@@ -281,6 +281,7 @@ namespace Platform.Nemesis.DAL.Models
             Rotation = this.Rotation?.DeepCopy(),
             UserData = this.UserData?.ToDictionary(p => p.Key, p => p.Value),
             Blocks = this.Blocks?.Select(l => l.DeepCopy()).ToList(),
+            Flip = this.Flip?.DeepCopy() ?? new FlipObject()
         };
     }
 
@@ -315,6 +316,7 @@ namespace Platform.Nemesis.DAL.Models
             UnitsPresetId = this.UnitsPresetId,
             LayoutGroups = this.LayoutGroups?.Select(l => l.DeepCopy()).ToList(),
             LayoutContainers = this.LayoutContainers?.Select(l => l.DeepCopy()).ToList(),
+            Flip = this.Flip?.DeepCopy() ?? new FlipObject(),
         };
 
         public static implicit operator OldBuilding(Building bl)

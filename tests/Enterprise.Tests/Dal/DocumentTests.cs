@@ -107,6 +107,7 @@ namespace Enterprise.Tests.Dal
         {
             var building = Documents.OldBuilding();
             building.UserData = new Dictionary<string, object> { ["k"] = "v" };
+            building.Flip = new FlipObject { X = true };
             var option = new OptionDB
             {
                 ID = "option",
@@ -127,6 +128,7 @@ namespace Enterprise.Tests.Dal
             Assert.Single(option.Buildings[0].LayoutContainers[0].BlockToFloorToLayoutVarianMap);
             Assert.Equal(original.Uuid, floor.Uuid);
             Assert.Equal("v", copy.Buildings[0].UserData["k"]);
+            Assert.True(copy.Buildings[0].Flip.X);
             Assert.Single(copy.Sites);
         }
 

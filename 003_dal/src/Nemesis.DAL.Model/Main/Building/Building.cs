@@ -63,6 +63,7 @@ namespace Platform.Nemesis.DAL.Models
                 LayoutContainers=this.LayoutContainers?.Select(l=>l.DeepCopy()).ToList(),
                 Levels = this.Levels?.Select(l => l.DeepCopy()).ToList(),
                 LayoutContainersNew = this.LayoutContainersNew?.Select(l=>l.DeepCopy()).ToList(),
+                Flip = this.Flip?.DeepCopy() ?? new FlipObject(),
             };
         public static implicit operator Building(BaseBuilding bl)=>
             new Building()
