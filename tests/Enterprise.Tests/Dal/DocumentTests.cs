@@ -100,6 +100,8 @@ namespace Enterprise.Tests.Dal
             obj.UserData = null;
             Assert.Null(obj._userData);
             Assert.Null(obj.UserData);
+            obj.AddUserDataObject("name", "C");
+            Assert.Equal("C", obj.UserData["name"]);
         }
 
         [Fact]

@@ -31,6 +31,10 @@ namespace Platform.Nemesis.DAL.Models
         public void AddUserDataObject(string key, object data)
         {
             string sdata = data.AsJson();
+            if (_userData == null)
+            {
+                _userData = new Dictionary<string, string>();
+            }
             if (_userData.ContainsKey(key))
             {
                 _userData[key] = sdata;
