@@ -853,8 +853,8 @@ namespace Models.SteelService.Joints
         }
         public override List<Plate> PlatesExport()
         {
-            var pOut = new List<Plate>() { this.TeePlate, this.GussetPlate };
-            pOut.AddRange(this.EndPlate);
+            var pOut = new List<Plate>() { this.TeePlate, this.GussetPlate }.Where(o => o != null).ToList();
+            pOut.AddRange(this.EndPlate ?? new List<EndPlate>());
             return pOut;
         }
         public override List<BoltSet> BoltSetsExport()

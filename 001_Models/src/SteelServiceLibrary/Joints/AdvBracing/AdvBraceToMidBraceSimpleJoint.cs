@@ -781,8 +781,8 @@ namespace Models.SteelService.Joints
         /// <returns></returns>
         public override List<Plate> PlatesExport()
         {
-            List<Plate> plates = new List<Plate>() { TeePlate, GussetPlate }; ;
-            plates.AddRange(EndPlate);
+            List<Plate> plates = new List<Plate>() { TeePlate, GussetPlate }.Where(o => o != null).ToList(); ;
+            plates.AddRange(EndPlate ?? new List<EndPlate>());
             return plates;
         }
 

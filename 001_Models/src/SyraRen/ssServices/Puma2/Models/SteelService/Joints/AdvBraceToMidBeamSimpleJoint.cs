@@ -899,8 +899,8 @@ namespace Models.SteelService.Joints
             List<Plate
                 > platesExport = new
                 List<Plate
-                >() { this.TeePlate, this.GussetPlate };
-            platesExport.AddRange(EndPlate);
+                >() { this.TeePlate, this.GussetPlate }.Where(o => o != null).ToList();
+            platesExport.AddRange(EndPlate ?? new List<EndPlate>());
             return platesExport;
         }
 
