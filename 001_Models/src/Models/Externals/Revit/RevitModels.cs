@@ -210,9 +210,9 @@ namespace Models.Externals.Revit
 
                         var finalOpenings = loop.Item1.Select(o => o.Item1.Openings.Select(op =>
                                                                         {
-                                                                            var aaa = op.DeepCopy();
-                                                                            aaa.Position.X = UpdateOpeningPositions(op.Position.X, o.Item4, loop.Item2);
-                                                                            return aaa;
+                                                                            var opening = op.DeepCopy();
+                                                                            opening.Position.X = UpdateOpeningPositions(op.Position.X, o.Item4, loop.Item2);
+                                                                            return opening;
                                                                         }).ToList())
                                                      .SelectMany(o => o)
                                                      .ToList();
@@ -260,9 +260,9 @@ namespace Models.Externals.Revit
                                                                               {
                                                                                   return uw.Item1.Openings.Select(op =>
                                                                                   {
-                                                                                      var aaa = op.DeepCopy();
-                                                                                      aaa.Position.X = UpdateOpeningPositions(op.Position.X, uw.Item4, o.Item1);
-                                                                                      return aaa;
+                                                                                      var opening = op.DeepCopy();
+                                                                                      opening.Position.X = UpdateOpeningPositions(op.Position.X, uw.Item4, o.Item1);
+                                                                                      return opening;
                                                                                   }).ToList();
                                                                               })
                                                                                               .SelectMany(uw => uw)

@@ -360,7 +360,7 @@ namespace Models.SteelService
             if (resultElement == null)
                 return null;
 
-            var rrr = new List<RSNForces>();
+            var forces = new List<RSNForces>();
             int index = FindTheIndex(idElement, resultElement);
             if (index >= 0)
             {
@@ -368,10 +368,10 @@ namespace Models.SteelService
                 for (var i = 0; i < resultEl.MemberRSN.Count; i++)
                 {
                     var rsn1 = new RSNForces(resultEl.MemberRSN[i].RsnID, InternalForces(resultEl.MemberRSN[i].MemberForces));
-                    rrr.Add(rsn1);
+                    forces.Add(rsn1);
                 }
             }
-            return rrr;
+            return forces;
         }
 
         /// <summary>
