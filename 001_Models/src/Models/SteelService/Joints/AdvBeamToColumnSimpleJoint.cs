@@ -751,7 +751,7 @@ namespace Models.SteelService.Joints
             temp._e1 = Utils.MyRound(2 * curDiam, LINEARDIMENSIONMULTIPLICITY, EPSFORLINERDIMENSION, PRECISEFORTHICKNESS);
             temp._p1 = Utils.MyRound(3.5 * curDiam, LINEARDIMENSIONMULTIPLICITY, EPSFORLINERDIMENSION, PRECISEFORTHICKNESS);
             
-            temp._s = Math.Round(0.6 * temp._tp / 0.7, 3);
+            temp._s = Math.Round(0.6 * temp._tp / 0.7, PRECISEFORTHICKNESS);
             temp._hp = 2 * temp._e1 + (n1 - 1) * temp._p1;
             temp._e1b = e1b;
             temp._he = sech - temp._dnt - temp._e1b - (n1 - 1) * temp._p1;

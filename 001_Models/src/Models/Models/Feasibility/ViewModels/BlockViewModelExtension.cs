@@ -126,7 +126,7 @@ namespace Models.Feasibility.Extensions
 
             // so only CirculationGIA and NIAArea has effect on this calculations
 
-            blockViewModel.AreasForm.Circulation = NIAArea.GetInUnits(curUnit) == decimal.Zero ? _zero : (float)(float)((circulationGIA.GetInUnits(curUnit) / NIAArea.GetInUnits(curUnit)));
+            blockViewModel.AreasForm.Circulation = NIAArea.GetInUnits(curUnit) == decimal.Zero ? _zero : (float)((circulationGIA.GetInUnits(curUnit) / NIAArea.GetInUnits(curUnit)));
             // Circulation = Net Circulation Area / NIA
         }
 
