@@ -1,4 +1,4 @@
-using DirtyClipper;
+using ClipperLib;
 using MathNet.Spatial.Euclidean;
 using Newtonsoft.Json;
 using System;

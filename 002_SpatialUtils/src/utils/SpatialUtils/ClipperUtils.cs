@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using DirtyClipper;
+using ClipperLib;
 using MathNet.Spatial.Euclidean;
 
 namespace SpatialUtils

@@ -1,9 +1,9 @@
-// Stand-in for DirtyClipper, the Clipper 1 fork that 002_SpatialUtils uses.
+// Stand-in for ClipperLib, the Clipper 1 polygon clipping library that 002_SpatialUtils uses.
 // It holds only the members that SpatialUtils calls and hands the work on to the package Clipper2 (Clipper2Lib).
 using System.Collections.Generic;
 using System.Linq;
 
-namespace DirtyClipper
+namespace ClipperLib
 {
     public struct IntPoint
     {
