@@ -54,8 +54,8 @@ namespace Models.Externals.Revit
                                 var slabs = layLvl.Slabs?.Select(o => (SlabDefinitionV2)o.DeepCopy()).ToList();
                                 var wals = layLvl.Item2?.Select(o => (WallDefinitionV2)o.DeepCopy()).ToList();
 
-                                slabs.ForEach(o => { o.Id += levelShift * MagicLevelShiftId; o.Location = new DefinitionLocation { Block = o.Location.Block, Level = lvl.Id }; });
-                                wals.ForEach(o => { o.Id += levelShift * MagicLevelShiftId; o.Location = new DefinitionLocation { Block = o.Location.Block, Level = lvl.Id }; o.Elevation = (float)Math.Round(lvl.Elevation, MagicRounding); });
+                                slabs.ForEach(o => { o.Id += levelShift * MagicLevelShiftId; o.Location.Level = lvl.Id; });
+                                wals.ForEach(o => { o.Id += levelShift * MagicLevelShiftId; o.Location.Level = lvl.Id; o.Elevation = (float)Math.Round(lvl.Elevation, MagicRounding); });
 
                                 if (slabs != null)
                                     block.Slabs.AddRange(slabs);
