@@ -86,11 +86,6 @@ namespace Models.Externals.Revit
                     Id        = -1,
                     Identity  = string.Format("Roof level {0}", Math.Round(fl.Contours[0].Polygon[0].Z + fl.Height, 3)),
                     Elevation = fl.Contours[0].Polygon[0].Z + fl.Height
-                }).Where(o =>
-                {
-                    var                   roofLvlElevation = o.Elevation;
-                    IEnumerable<Level> existsLevels     = buildingDefinition.Levels.Where(el => roofLvlElevation.Equals(el.Elevation,eps));
-                    return existsLevels.Count() == 0;
                 }).ToList();   
                        
                 foreach (var level in levels)
