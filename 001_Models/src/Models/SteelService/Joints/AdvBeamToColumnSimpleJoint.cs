@@ -471,16 +471,18 @@ namespace Models.SteelService.Joints
             return l;
 
         }
-        internal double GetS(string steelname = null)
+        internal double GetS(string steelname = null) => GetS(steelname, tp);
+
+        internal double GetS(string steelname, double _tp)
         {
             double res;
             if (!String.IsNullOrEmpty(steelname) && steelname.Contains("S275".Substring(0, 2)))
             {
-                res = Math.Round(0.5 * tp / 0.7,3);
+                res = Math.Round(0.5 * _tp / 0.7,3);
             }
             else
             {
-                res = Math.Round(0.6 * tp / 0.7, 3);
+                res = Math.Round(0.6 * _tp / 0.7, 3);
             }
             return res;
 
@@ -751,7 +753,7 @@ namespace Models.SteelService.Joints
             temp._e1 = Utils.MyRound(2 * curDiam, LINEARDIMENSIONMULTIPLICITY, EPSFORLINERDIMENSION, PRECISEFORTHICKNESS);
             temp._p1 = Utils.MyRound(3.5 * curDiam, LINEARDIMENSIONMULTIPLICITY, EPSFORLINERDIMENSION, PRECISEFORTHICKNESS);
             
-            temp._s = Math.Round(0.6 * temp._tp / 0.7, PRECISEFORTHICKNESS);
+            temp._s = GetS(null, temp._tp);
             temp._hp = 2 * temp._e1 + (n1 - 1) * temp._p1;
             temp._e1b = e1b;
             temp._he = sech - temp._dnt - temp._e1b - (n1 - 1) * temp._p1;

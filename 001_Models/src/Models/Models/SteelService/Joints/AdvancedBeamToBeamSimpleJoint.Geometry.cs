@@ -484,17 +484,19 @@ namespace Models.SteelService.Joints
             return ln;
         }
 
-        internal double GetS(string steelname = null)
+        internal double GetS(string steelname = null) => GetS(steelname, tp);
+
+        internal double GetS(string steelname, double _tp)
         {
             // расчет нормального расстояния между осью углового шва и линией реза
             double s;
             if (!string.IsNullOrEmpty(steelname) && (steelname.Contains(AdvBeamToBeamSimpleJoint.DEFAULTBEAMSTEEL.Substring(0, 2))))
             {
-                s = Math.Round(0.5 * tp / 0.7, PRECISEFORLINEARDIMENSION);
+                s = Math.Round(0.5 * _tp / 0.7, PRECISEFORLINEARDIMENSION);
             }
             else
             {
-                s = Math.Round(0.6 * tp / 0.7, PRECISEFORLINEARDIMENSION);
+                s = Math.Round(0.6 * _tp / 0.7, PRECISEFORLINEARDIMENSION);
             }
             return s;
         }
@@ -750,8 +752,7 @@ namespace Models.SteelService.Joints
             config._e1 = Utils.MyRound(2 * config._d, LINEARDIMENSIONMULTIPLICITY, EPSFORLINERDIMENSION, PRECISEFORLINEARDIMENSION);
             config._p1 = Utils.MyRound(3.5 * config._d, LINEARDIMENSIONMULTIPLICITY, EPSFORLINERDIMENSION, PRECISEFORLINEARDIMENSION);
 
-            var steelname = FinPlate?.SteelMaterial?.Grade;
-            config._s = Math.Round((!string.IsNullOrEmpty(steelname) && steelname.Contains(DEFAULTBEAMSTEEL.Substring(0, 2)) ? 0.5 : 0.6) * config._tp / 0.7, PRECISEFORLINEARDIMENSION);
+            config._s = GetS(FinPlate?.SteelMaterial?.Grade, config._tp);
 
             config._hp = 2.0 * config._e1 + ((n1 - 1) * config._p1);
             
