@@ -36,6 +36,12 @@ namespace Enterprise.Tests.Modular
             Assert.Equal(1.1, floors[2].Height);
             Assert.Equal(30.0, floors[2].Roofs.Single().ParapetLength(), 1);
 
+            var roofed = Floor(1, 0, ModularBlockTests.Rect(20, 0, 30, 10));
+            roofed.Roofs = new List<RoofArea> { new RoofArea() };
+            var blocks = new List<ModularBlock> { new ModularBlock { Id = 1, Floors = new List<ModularFloorLayout> { Floor(1, 0, ModularBlockTests.Rect(0, 0, 10, 10)) } }, new ModularBlock { Id = 2, Floors = new List<ModularFloorLayout> { roofed } } };
+            new ModularBuilding { Blocks = blocks }.GenerateRoofElements();
+            Assert.Equal(100.0, blocks[0].Floors[1].Roofs.Single().Contour.Area(), 1);
+
             ModularBlockToRevit ToRevit(int id, double x) => ModularBlockToRevit.TransformModularBlock(new ModularBlock { Id = id, Floors = new List<ModularFloorLayout> { Floor(1, 0, ModularBlockTests.Rect(x, 0, x + 4, 4)) } });
             var pair = new ModularBuildingToRevit { Blocks = new List<ModularBlockToRevit> { ToRevit(1, 0), ToRevit(2, 4) } };
             var merged = pair.GetMergedExternalContourWithLevels()[0.0];

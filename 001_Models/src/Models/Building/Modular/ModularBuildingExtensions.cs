@@ -321,8 +321,8 @@ namespace Models.Building.Modular
                 if (existingRoofs != null && existingRoofs.Count > 0 && !curBlock.RoofElementsOff) //these roofs are not empty
                 {
                     if (needGenerateRoofs) needGenerateRoofs = false;
-                    //clear everything, cause we receive different roof elements
-                    res.Blocks.ForEach(bl => bl.Floors.ForEach(fl => fl.Roofs = new List<RoofArea>()));
+                    //clear the block's roofs, cause we receive different roof elements
+                    curBlock.Floors.ForEach(fl => fl.Roofs = new List<RoofArea>());
                 }
 
                 if (!needGenerateRoofs && !curBlock.RoofElementsOff)
