@@ -159,11 +159,13 @@ namespace Enterprise.Tests.Revit
             {
                 (Geometry(0.5), "a", "int", new Line2D(new Point2D(0, 0), new Point2D(3, 0)), UnitWallDefRevitBase.UnitWall),
                 (Geometry(0.5), "b", "int", new Line2D(new Point2D(3, 0), new Point2D(6, 0)), UnitWallDefRevitBase.UnitWall),
+                (Geometry(0.5), "e", "ext", new Line2D(new Point2D(0, 5), new Point2D(6, 5)), UnitWallDefRevitBase.ExtWall),
             };
 
             var merged = Extentions.MergeLinesByType(walls, 0.001, 0.05);
 
-            var line = Assert.Single(merged);
+            Assert.Equal("e", merged[0].id);
+            var line = Assert.Single(merged.Skip(1));
             Assert.Equal((0.0, 6.0), (line.line.StartPoint.X, line.line.EndPoint.X));
             Assert.Equal(new[] { 0.25, 0.75 }, line.wallDef.Openings.Select(o => Math.Round(o.Position.X, 5)));
             Assert.Equal((6f, 0f), (line.wallDef.Path.End.X, line.wallDef.Path.End.Y));

@@ -24,7 +24,7 @@ namespace Models.Externals.Revit
                 .Where(o => !extWalls.Contains(o))
                 .ToList();
 
-            var result = new List<(WallGeometry wallDef, string id, string ifcType, Line2D line, string kind)>();
+            var result = new List<(WallGeometry wallDef, string id, string ifcType, Line2D line, string kind)>(extWalls);
 
             var wallsGroups = intWalls.GroupBy(x => x.ifcType).ToList();
 
