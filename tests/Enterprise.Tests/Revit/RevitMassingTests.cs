@@ -5,6 +5,7 @@ using MathNet.Spatial.Euclidean;
 using Models.Architecture.Common;
 using Models.Externals.Revit;
 using Xunit;
+using ArchitectureAssembly = Models.Architecture.ArchitectureAssembly;
 using Level = Models.MixuseBuilding.Level;
 
 namespace Enterprise.Tests.Revit
@@ -131,6 +132,12 @@ namespace Enterprise.Tests.Revit
 
             Extentions.GenerateRoofSlabs(massing, 0.01f, 0.001, 0.1f);
             Assert.Equal(4, block.Floors.Count);
+
+            var source = new OpeningDefinition { Position = new RelativePosition { X = 0.5 } };
+            var extWall = (new WallGeometry { Openings = new List<OpeningDefinition> { source } }, "e", "ext", new Line2D(new Point2D(0, 0), new Point2D(5, 0)), UnitWallDefRevitBase.ExtWall);
+            var parapets = Extentions.GenerateRoofWalls("P", null, Floor(0, 0, 10).Contours, new List<(WallGeometry, string, string, Line2D, string)> { extWall }, new ArchitectureAssembly(), WallBinding.Middle, 1, 0.001, 0.1);
+            var moved = parapets.SelectMany(o => o.Item1.Openings ?? new List<OpeningDefinition>()).Single();
+            Assert.Equal((0.5, 0.25), (source.Position.X, Math.Round(Math.Min(moved.Position.X, 1 - moved.Position.X), 6)));
         }
 
         [Fact]

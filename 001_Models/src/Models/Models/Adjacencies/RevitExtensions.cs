@@ -158,12 +158,12 @@ namespace Models.Externals.Revit
                         newWallBinding.Openings = o.Item2
                             .Select(uw =>
                             {
-                                uw.Item1.Openings.ForEach(op =>
+                                return uw.Item1.Openings.Select(op =>
                                 {
-                                    op.Position.X = UpdateOpeningPositions(op.Position.X, uw.Item4, o.Item1);
-                                });
-
-                                return uw.Item1.Openings;
+                                    var opening = op.DeepCopy();
+                                    opening.Position.X = UpdateOpeningPositions(op.Position.X, uw.Item4, o.Item1);
+                                    return opening;
+                                }).ToList();
                             })
                             .SelectMany(uw => uw)
                             .ToList();
