@@ -81,6 +81,9 @@ namespace Enterprise.Tests.Steel
             var p = new SSPoint3D(1, 0, 0);
             p.Transform(new Offset(1, 0, 0, 0, 0, 90));
             Assert.Equal(new SSPoint3D(1, 1, 0), p);
+            Assert.Single(new HashSet<SSPoint3D> { new SSPoint3D(0.1 + 0.2, 0, 0), new SSPoint3D(0.3, 0, 0) });
+            Assert.Single(new HashSet<SSPoint2D> { new SSPoint2D(0.1 + 0.2, 0), new SSPoint2D(0.3, 0) });
+            Assert.Single(new HashSet<Offset> { new Offset(0.1 + 0.2, 0, 0), new Offset(0.3, 0, 0) });
             Assert.Equal(new SSPoint3D(0, 0, 1), SSPoint3D.CrossProduct(new SSPoint3D(1, 0, 0), new SSPoint3D(0, 1, 0)));
             Assert.Equal(270, SSPoint3D.AngleBetweenVectors(new SSPoint3D(1, 0, 0), new SSPoint3D(0, -1, 0), new SSPoint3D(0, 0, 1)), 6);
         }

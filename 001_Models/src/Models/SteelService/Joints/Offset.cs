@@ -238,7 +238,7 @@ namespace Models.SteelService.Joints
 
 		public override int GetHashCode()
 		{
-			var hashCode = new System.Tuple<double, double, double, Matrix<double>>(dX, dY, dZ, rotXYZ);
+			var hashCode = new System.Tuple<double, double, double, double, double, double>(Math.Round(dX, 7), Math.Round(dY, 7), Math.Round(dZ, 7), Math.Round(alfaX, 7), Math.Round(alfaY, 7), Math.Round(alfaZ, 7));
 			return hashCode.GetHashCode();
 		}
 

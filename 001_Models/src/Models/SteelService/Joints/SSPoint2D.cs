@@ -32,7 +32,7 @@ namespace Models.SteelService.Joints
 
         public override int GetHashCode()
         {
-            return Tuple.Create(this.X, this.Y).GetHashCode();
+            return Tuple.Create(Math.Round(this.X, 7), Math.Round(this.Y, 7)).GetHashCode();
         }
 
         public Point2D GetPoint2D()

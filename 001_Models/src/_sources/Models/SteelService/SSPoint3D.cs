@@ -244,7 +244,7 @@ namespace Models.SteelService
         }
 
         public override int GetHashCode()
-            => Tuple.Create(X, Y, Z).GetHashCode();
+            => Tuple.Create(Math.Round(X, 7), Math.Round(Y, 7), Math.Round(Z, 7)).GetHashCode();
 
         // Построение вектора
         public Vector3D ProduceVector3D(SSPoint3D to)
