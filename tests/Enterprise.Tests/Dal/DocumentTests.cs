@@ -132,6 +132,7 @@ namespace Enterprise.Tests.Dal
             Assert.Equal("v", copy.Buildings[0].UserData["k"]);
             Assert.True(copy.Buildings[0].Flip.X);
             Assert.Single(copy.Sites);
+            Assert.Equal("record", new UpdatedRecordDB { ID = "record" }.DeepCopy().ID);
         }
 
         [Fact]

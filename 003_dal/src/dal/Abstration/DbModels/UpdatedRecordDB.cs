@@ -46,6 +46,7 @@ namespace Platform.Nemesis.DAL.Models
         {
             return new UpdatedRecordDB
             {
+                ID = this.ID,
                 UpdatingTime = this.UpdatingTime,
                 UserId = this.UserId,
                 ProjectId = this.ProjectId,
