@@ -39,6 +39,9 @@ namespace Enterprise.Tests.Steel
             Assert.Equal(0.13, anchor.AnchorWasher1.Offset, 6);
             Assert.Equal(0.21, anchor.AnchorNut3.Offset, 6);
             Assert.Equal(0.228, anchor.AnchorBolt.ThreadLength, 6);
+            var unreadable = new AnchorBolt("MAx600-S235");
+            Assert.Equal((string.Empty, 0.0), (unreadable.Size, unreadable.BasePoint.X));
+            Assert.NotNull(unreadable.Offset);
 
             AnchorDescription m24 = joint.AnchorDesc;
             m24.AnchorSize = "M24";

@@ -179,7 +179,7 @@ namespace Models.SteelService.Joints
     ///    <para>TTTT is the optional thread length in MILIMETRES</para>
     ///    <para>AAAAAA is the steel of the bolt profile</para>
     /// </param>
-    public AnchorBolt( string Description ) {
+    public AnchorBolt( string Description ) : this() {
       //ISO Standard Setting
       BoltStandard = "EN15048";
       SteelStandard = string.Empty;
